@@ -11,24 +11,24 @@ public class bookRoom_gaochiu : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		// This character disappears for good once info_event013 is set.
 		isVisible = !Globals.info_event013;
 		base.Update();
 	}
 
-	public virtual void  OnActivate ()
+	public override void  OnActivate ()
 	{
 		// empty
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		// empty
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		// With outside unassigned, only a log line is written and info_event012 stays unset, so
 		// this story step can be retried.

@@ -12,7 +12,7 @@ public class bookRoom_map : ObjDialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		// The puzzle setting game_magic_stone back to 1 while in state 0 picks the follow-up
 		// dialog. Changing state makes this fire only once.
@@ -28,7 +28,7 @@ public class bookRoom_map : ObjDialogController
 		base.Update();
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		// Closing the first dialog starts the stone puzzle (value 2) and blocks saving until the
 		// puzzle ends.

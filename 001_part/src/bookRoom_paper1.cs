@@ -9,7 +9,7 @@ public class bookRoom_paper1 : ObjDialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		// Both paper objects set and read the same flag, so taking either one hides both.
 		if (Globals.tool_paper2) {
@@ -21,7 +21,7 @@ public class bookRoom_paper1 : ObjDialogController
 		base.Update();
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		Globals.tool_paper2 = true;
 	}

@@ -106,7 +106,7 @@ public class buyUI : MonoBehaviour {
 				Globals.canBuy && GUI.Button(buyIAP1Rect, "", myBtnStyle)){
 				if( Globals.soundSW)
 					audio.PlayOneShot(btnClick);
-				this.gameObject.SendMessage("BuyNow", 0);
+				this.gameObject.SendMessage("BuyNow", (object)0);
 			}
 		}else{
 			myBtnStyle.normal.background = buyingIAP1Btn;

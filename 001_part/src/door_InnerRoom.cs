@@ -13,19 +13,19 @@ public class door_InnerRoom : TrigController
 	{
 	}
 
-	public virtual void  Start ()
+	public override void  Start ()
 	{
 		// The door starts hidden, and this runs before the base start logic.
 		SetVisible1(false);
 		base.Start();
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		base.Update();
 	}
 
-	public virtual void  OnActivate ()
+	public override void  OnActivate ()
 	{
 		
 		// Only fires at info_event011 == 2, and once per instance. targetNpc must carry an

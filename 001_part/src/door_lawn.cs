@@ -2,7 +2,7 @@ using UnityEngine;
 
 [System.Serializable]
 public class door_lawn : TrigDialogController {
-override
+virtual
 	public void Awake () {
 
 		// Once the corpse is found, this trigger is removed on every later load.

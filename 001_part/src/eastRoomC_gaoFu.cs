@@ -11,7 +11,7 @@ public class eastRoomC_gaoFu : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		// Hidden while game_truthEvent is 3 or 4.
 		if (Globals.game_truthEvent == 4 || Globals.game_truthEvent == 3) {
@@ -25,7 +25,7 @@ public class eastRoomC_gaoFu : DialogController
 		base.Update();
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		// Truth values other than -1, 0, 1 and 2 keep the previous state. The magic-stone check
 		// below overrides the result, and info_event010 overrides that.
@@ -70,7 +70,7 @@ public class eastRoomC_gaoFu : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {

@@ -15,7 +15,7 @@ public class flowerGarden : DialogController
 		this.msgIn = - 1;
 	}
 
-	public virtual void  activate ()
+	public override void  activate ()
 	{
 		// Talking to this object is ignored while the puzzle is running.
 		if (pegStarted) {
@@ -25,7 +25,7 @@ public class flowerGarden : DialogController
 		base.activate();
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		if (Globals.game_garden == 3 && this.msgIn == - 1) {
 			state = 0;
@@ -36,13 +36,13 @@ public class flowerGarden : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		if (state == 0) {
 			// Saving stays blocked from here until PegDialog reports a result.
 			pegStarted = true;
 			Globals.noSave = true;
-			this.gameObject.SendMessage("StartPEG", 0);
+			this.gameObject.SendMessage("StartPEG", (object)0);
 		} else if (state == 1) {
 			this.gameObject.active = false;
 			Globals.SaveGame();

@@ -68,7 +68,7 @@ public class game6_dice : Globals {
 		
 	}
 	
-	public override void Start () {
+	public virtual void Start () {
 		myBoxStyle = mySkin.box;
 		myBtnStyle = mySkin.button;
 		mainMenu = GameObject.Find("UI");
@@ -85,13 +85,13 @@ public class game6_dice : Globals {
 		}
 	}
 	
-	public override void OnEnable () {
+	public virtual void OnEnable () {
 		if(mainMenu==null)
 			mainMenu = GameObject.Find("UI");
 		mainMenu.SendMessage("playBGM8", 0);
 	}
 	
-	public override void Update () {
+	public virtual void Update () {
 		// A roll is settled only once both dice report a nonzero score; clearing the scores keeps
 		// it from being counted twice.
 		if(dice[0].score != 0 && dice[1].score != 0){
@@ -198,7 +198,7 @@ public class game6_dice : Globals {
 		}
 	}
 	
-	public override void playSnd(bool succ) {
+	public virtual void playSnd(bool succ) {
 		if(Globals.soundSW && succSnd && failSnd && audio){
 			if(succ)
 				audio.PlayOneShot(succSnd);
@@ -207,7 +207,7 @@ public class game6_dice : Globals {
 		}	
 	}
 	
-	public override void ResetAll () {
+	public virtual void ResetAll () {
 		for(var i=0; i<betState.Length; i++){
 			betState[i] = 0;
 			scoreState[i] = 0;
@@ -220,7 +220,7 @@ public class game6_dice : Globals {
 	/// Returns the total paid out, stakes included. Slot 0 wins below 7, slot 1 above 7, 13 on odd,
 	/// 14 on even, and slots 2 to 12 on an exact total. A total of 7 pays on slot 7 only.
 	/// </summary>
-	public override int ResolveMoney () {
+	public virtual int ResolveMoney () {
 		var t = 0;
 		for(var i=0; i<betState.Length; i++){
 			if(betState[i] > 0){

@@ -56,7 +56,7 @@ public class game6_roulette : Globals {
 		
 	}
 	
-	public override void Start () {
+	public virtual void Start () {
 		myBoxStyle = mySkin.box;
 		myBtnStyle = mySkin.button;
 		mainMenu = GameObject.Find("UI");
@@ -71,13 +71,13 @@ public class game6_roulette : Globals {
 		}
 	}
 	
-	public override void OnEnable () {
+	public virtual void OnEnable () {
 		if(mainMenu==null)
 			mainMenu = GameObject.Find("UI");
 		mainMenu.SendMessage("playBGM8", 0);
 	}
 	
-	public override void Update () {
+	public virtual void Update () {
 		// A positive wheel score settles the spin once; it is reset to 0 so the spin is not
 		// counted again.
 		if(weight.score > 0){
@@ -173,7 +173,7 @@ public class game6_roulette : Globals {
 		}
 	}
 	
-	public override void playSnd(bool succ) {
+	public virtual void playSnd(bool succ) {
 		if(Globals.soundSW && succSnd && failSnd && audio){
 			if(succ)
 				audio.PlayOneShot(succSnd);
@@ -182,7 +182,7 @@ public class game6_roulette : Globals {
 		}	
 	}
 	
-	public override void ResetAll () {
+	public virtual void ResetAll () {
 		for(var i=0; i<betState.Length; i++){
 			betState[i] = 0;
 			scoreState[i] = 0;
@@ -191,7 +191,7 @@ public class game6_roulette : Globals {
 		totalWinMoney = 0;
 	}
 	
-	public override int ResolveMoney () {
+	public virtual int ResolveMoney () {
 		var t = 0;
 		for(var i=0; i<betState.Length; i++){
 			if(betState[i] > 0){

@@ -95,7 +95,7 @@ public class game_poem : DialogController {
 		}
 	}
 
-	override public bool ifSucc() {
+	virtual public bool ifSucc() {
 		return ((setID==0 && Globals.game_poemMatch1==1) ||  
 				(setID==1 && Globals.game_poemMatch2==1) || 
 				(setID==2 && Globals.game_poemMatch3==1));

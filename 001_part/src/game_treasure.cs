@@ -18,7 +18,7 @@ public class game_treasure : DialogController {
 	public AudioClip succSnd;
 	public AudioClip failSnd;
 
-	override public void playSnd(bool succ) {
+	virtual public void playSnd(bool succ) {
 		if (Globals.soundSW && npcSnd && audio) { 
 			if (succ) audio.PlayOneShot(succSnd);
 			else audio.PlayOneShot(failSnd);

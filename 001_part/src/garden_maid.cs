@@ -13,7 +13,7 @@ public class garden_maid : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		// The isCrying flag makes each animation play only on a change, not restart every frame.
 		if (Globals.game_flower != 1 && !isCrying) {
@@ -27,7 +27,7 @@ public class garden_maid : DialogController
 		base.Update();
 	}
 
-	public virtual void  OnActivate ()
+	public override void  OnActivate ()
 	{
 		// Order matters: the first matching story condition wins.
 		if (Globals.info_event011 >= 2) {
@@ -49,7 +49,7 @@ public class garden_maid : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {

@@ -9,7 +9,7 @@ public class innerRoom_gaoservant2 : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		base.Update();
 		
@@ -21,7 +21,7 @@ public class innerRoom_gaoservant2 : DialogController
 		}
 	}
 
-	public virtual void  activate ()
+	public override void  activate ()
 	{
 		// Talking is blocked while game_truthEvent is 1 or 2.
 		if (Globals.game_truthEvent == 2 || Globals.game_truthEvent == 1) {
@@ -31,7 +31,7 @@ public class innerRoom_gaoservant2 : DialogController
 		base.activate();
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		if (Globals.game_truthEvent == 3) {
 			state = 1;
@@ -40,7 +40,7 @@ public class innerRoom_gaoservant2 : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {
@@ -53,7 +53,7 @@ public class innerRoom_gaoservant2 : DialogController
 		}
 	}
 
-	public virtual void  OnClickButton (int buttonId)
+	public override void  OnClickButton (int buttonId)
 	{
 		if (buttonId == 0) {
 			// pass

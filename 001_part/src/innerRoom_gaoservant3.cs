@@ -9,7 +9,7 @@ public class innerRoom_gaoservant3 : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		base.Update();
 		
@@ -20,7 +20,7 @@ public class innerRoom_gaoservant3 : DialogController
 		}
 	}
 
-	public virtual void  activate ()
+	public override void  activate ()
 	{
 		if (Globals.game_truthEvent == 2 || Globals.game_truthEvent == 1) {
 			return;
@@ -29,7 +29,7 @@ public class innerRoom_gaoservant3 : DialogController
 		base.activate();
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		if (Globals.game_truthEvent == 3) {
 			state = 1;
@@ -38,7 +38,7 @@ public class innerRoom_gaoservant3 : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {

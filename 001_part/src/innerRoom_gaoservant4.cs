@@ -9,7 +9,7 @@ public class innerRoom_gaoservant4 : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		base.Update();
 		
@@ -21,7 +21,7 @@ public class innerRoom_gaoservant4 : DialogController
 		}
 	}
 
-	public virtual void  activate ()
+	public override void  activate ()
 	{
 		if (Globals.game_truthEvent == 2 || Globals.game_truthEvent == 1) {
 			return;
@@ -30,7 +30,7 @@ public class innerRoom_gaoservant4 : DialogController
 		base.activate();
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		if (Globals.game_truthEvent == 3) {
 			state = 1;
@@ -46,7 +46,7 @@ public class innerRoom_gaoservant4 : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {
@@ -62,7 +62,7 @@ public class innerRoom_gaoservant4 : DialogController
 		}
 	}
 
-	public virtual void  OnClickButton (int buttonId)
+	public override void  OnClickButton (int buttonId)
 	{
 		if (buttonId == 0) {
 			// pass

@@ -9,7 +9,7 @@ public class innerRoom_main : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		// Cleared every frame, so this dialog opens only through showDialog.
 		isAutoActivate = false;
@@ -29,7 +29,7 @@ public class innerRoom_main : DialogController
 		}
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		int expr_10 = Globals.game_truthEvent;
 		switch (expr_10) {
@@ -51,7 +51,7 @@ public class innerRoom_main : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {

@@ -40,7 +40,7 @@ public class npc_clothes : DialogController {
 	
 	}
 	
-	public override void finishDetector (){
+	public virtual void finishDetector (){
 		// If the player is busy, done is cleared so Update schedules another try 10 seconds on.
 		if (Globals.onDialog || Globals.stealth){
 			done = false;

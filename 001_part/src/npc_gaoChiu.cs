@@ -9,7 +9,7 @@ public class npc_gaoChiu : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		base.Update();
 		
@@ -20,7 +20,7 @@ public class npc_gaoChiu : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		// Each close moves to the next line of dialog until state 2, then stays there.
 		if (state < 2) {

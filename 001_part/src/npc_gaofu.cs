@@ -9,7 +9,7 @@ public class npc_gaofu : DialogController
 	{
 	}
 
-	public virtual void  Start ()
+	public override void  Start ()
 	{
 		base.Start();
 		
@@ -19,7 +19,7 @@ public class npc_gaofu : DialogController
 		}
 	}
 
-	public virtual void  OnReachWayPoint (int ptn)
+	public override void  OnReachWayPoint (int ptn)
 	{
 		// Reaching waypoint 0 ends the walk and unfreezes the hero.
 		if (ptn == 0) {
@@ -28,7 +28,7 @@ public class npc_gaofu : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {

@@ -49,7 +49,7 @@ public class npc_sodier8 : DialogController {
 	/// <summary>
 	/// Called when the peg game ends. It restores saving and music and shows stage st.
 	/// </summary>
-	public override void PegDialog (int st){
+	public virtual void PegDialog (int st){
 		//bubble warp out, npc back to dialog
 		Globals.DBG("back to dialog");
 		pegAlive = false;
@@ -70,7 +70,7 @@ public class npc_sodier8 : DialogController {
 				
 				Globals.noSave = true;
 		        Globals.freezeTheOne = true;
-				gameObject.BroadcastMessage("StartPEG",0);
+				gameObject.BroadcastMessage("StartPEG",(object)0);
 				
 				pegAlive = true;
 				isMoving = false;

@@ -11,12 +11,12 @@ public class obj_box : ObjController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		base.Update();
 	}
 
-	public virtual void  OnActivate ()
+	public override void  OnActivate ()
 	{
 		// The box opens only once.
 		if (!isFound) {

@@ -22,14 +22,14 @@ public class obj_flower : DialogController
 		}
 	}
 
-	public virtual void  Start ()
+	public override void  Start ()
 	{
 		base.Start();
 		// The flower does not turn to face the hero.
 		isFacing = false;
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		if (isFound) {
 			isVisible = false;
@@ -40,13 +40,13 @@ public class obj_flower : DialogController
 		base.Update();
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		// The dialog shown is chosen by how many flowers have been collected.
 		state = Globals.count_flower;
 	}
 
-	public virtual void  activate ()
+	public override void  activate ()
 	{
 		if (Globals.game_flower == 3) {
 			playSnd(true);
@@ -54,7 +54,7 @@ public class obj_flower : DialogController
 		}
 	}
 
-	public virtual void  OnActivate ()
+	public override void  OnActivate ()
 	{
 		if (Globals.game_flower == 3) {
 			// Example: when the count goes from 5 to 6, the flower stays visible. Above 5, nothing

@@ -11,7 +11,7 @@ public class outer_gaoservant1 : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		// Hidden only while info_event011 is exactly 2.
 		if (Globals.info_event011 == 2) {
@@ -23,7 +23,7 @@ public class outer_gaoservant1 : DialogController
 		base.Update();
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		// info_event012 switches this servant to the line that sets info_event013.
 		if (Globals.info_event012) {
@@ -33,7 +33,7 @@ public class outer_gaoservant1 : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {
@@ -47,7 +47,7 @@ public class outer_gaoservant1 : DialogController
 		}
 	}
 
-	public virtual void  OnClickButton (int buttonId)
+	public override void  OnClickButton (int buttonId)
 	{
 		if (buttonId == 0) {
 			// pass

@@ -11,7 +11,7 @@ public class outer_gaoservant2 : DialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		if (Globals.info_event011 < 2) {
 			isVisible = false;
@@ -22,7 +22,7 @@ public class outer_gaoservant2 : DialogController
 		base.Update();
 	}
 
-	public virtual void  activate ()
+	public override void  activate ()
 	{
 		// Talking is blocked while the ball game is running.
 		if (Globals.game_soccerOn) {
@@ -32,7 +32,7 @@ public class outer_gaoservant2 : DialogController
 		base.activate();
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		if (Globals.info_event011 == 2) {
 			if (Globals.game_soccer == 1) {
@@ -51,7 +51,7 @@ public class outer_gaoservant2 : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {

@@ -11,7 +11,7 @@ public class outer_gaoservant4 : DialogController
 	{
 	}
 
-	public virtual void  Awake ()
+	public override void  Awake ()
 	{
 		// paid is stored in PlayerPrefs, apart from Globals.SaveGame.
 		if (PlayerPrefs.HasKey("gaoservant4_paid")) {
@@ -19,12 +19,12 @@ public class outer_gaoservant4 : DialogController
 		}
 	}
 
-	public virtual void  saveState ()
+	public override void  saveState ()
 	{
 		PlayerPrefs.SetInt("gaoservant4_paid", paid);
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		if (Globals.info_event011 == 2) {
 			isVisible = false;
@@ -35,7 +35,7 @@ public class outer_gaoservant4 : DialogController
 		base.Update();
 	}
 
-	public virtual void  OnShowDialog ()
+	public override void  OnShowDialog ()
 	{
 		if (Globals.game_truthEvent == 1) {
 			state = 1;
@@ -65,7 +65,7 @@ public class outer_gaoservant4 : DialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		int expr_10 = state;
 		switch (expr_10) {

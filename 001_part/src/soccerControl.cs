@@ -64,7 +64,7 @@ public class soccerControl : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		//Draw the GUI		
-		GUI.skin = Globals.dortatecSkin;
+		GUI.skin = Globals.joeSkin;
 		GUI.skin.button.normal.background = btnBG;
 		
 		// Holds the player still until the round starts; the result button releases it.

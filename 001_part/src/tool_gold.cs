@@ -12,7 +12,7 @@ public class tool_gold : ObjDialogController
 	{
 	}
 
-	public virtual void  Update ()
+	public override void  Update ()
 	{
 		base.Update();
 		
@@ -23,7 +23,7 @@ public class tool_gold : ObjDialogController
 		}
 	}
 
-	public virtual void  activate ()
+	public override void  activate ()
 	{
 		// Without both the detector tool and the detector switched on, the piece cannot be
 		// activated at all.
@@ -32,7 +32,7 @@ public class tool_gold : ObjDialogController
 		}
 	}
 
-	public virtual void  OnCloseDialog ()
+	public override void  OnCloseDialog ()
 	{
 		Globals.money += 1000;
 		// Hiding the object after payment stops the 1000 being collected a second time.

@@ -498,7 +498,7 @@ public class Globals : UnityEngine.MonoBehaviour
         return 1;
     }
     
-    public void OnGUI()
+    public virtual void OnGUI()
     {
         if(showCut<0) return;
         ShowCutScene(showCut);

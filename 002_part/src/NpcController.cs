@@ -98,7 +98,7 @@ public class NpcController : Globals {
             if (Globals.isKBD) {
                 // The ray is tested only against this character's own controller capsule.
                 if ((Input.GetMouseButton(0) && characterController.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out clickHit, float.PositiveInfinity))) {
-                    Globals.DBG((((name as System.String) + " clicked") as System.Object));
+                    Globals.DBG((((name as System.String) + " clicked") as System.String));
                     activate();
                 }
             }

@@ -98,7 +98,7 @@ public class ObjDialogController : ObjController
 	public override void Start()
 	{
 		base.Start();
-		customSkin = Globals.dortatecSkin;
+		customSkin = Globals.joeSkin;
 		if (!customSkin)
 		{
 			print("GameGUISkin not found, please put it in `Resources' forder");
@@ -280,7 +280,7 @@ public class ObjDialogController : ObjController
 	/// Every click moves one line forward; only after the last line is the chosen index passed to
 	/// OnClickButton and the count reset to 0 for the next opening.
 	/// </summary>
-	public override void doButtonAction(int buttonIndex)
+	public virtual void doButtonAction(int buttonIndex)
 	{
 		displayCount++;
 		lastBtn = buttonIndex;
@@ -295,7 +295,7 @@ public class ObjDialogController : ObjController
 	/// <summary>
 	/// A dialog opens only when no other window holds the lock; otherwise the call does nothing.
 	/// </summary>
-	public override void showDialog()
+	public virtual void showDialog()
 	{
 		if (!Globals.lockWindow)
 		{
@@ -311,20 +311,20 @@ public class ObjDialogController : ObjController
 	/// Closing is deferred to LateUpdate, so the OnGUI pass that handled the click finishes before
 	/// the globals are released.
 	/// </summary>
-	public override void closeDialog()
+	public virtual void closeDialog()
 	{
 		tempShowDialog = false;
 	}
 
-	public override void OnClickButton(int buttonId)
+	public virtual void OnClickButton(int buttonId)
 	{
 	}
 
-	public override void OnShowDialog()
+	public virtual void OnShowDialog()
 	{
 	}
 
-	public override void OnCloseDialog()
+	public virtual void OnCloseDialog()
 	{
 	}
 
@@ -332,7 +332,7 @@ public class ObjDialogController : ObjController
 	/// Resets the deferred close flag and releases the global locks set in showDialog, then lets
 	/// subclasses react.
 	/// </summary>
-	public override void LateUpdate()
+	public virtual void LateUpdate()
 	{
 		if (!tempShowDialog)
 		{
@@ -345,7 +345,7 @@ public class ObjDialogController : ObjController
 		}
 	}
 
-	public override void ShowImageScroll(Array shortAry)
+	public virtual void ShowImageScroll(Array shortAry)
 	{
 		int num = 0;
 		string text = null;
@@ -365,7 +365,7 @@ public class ObjDialogController : ObjController
 	/// <summary>
 	/// Slot 0 is replaced only when an image array is set; an empty array would throw here.
 	/// </summary>
-	public override void SetDialogImage(Texture2D tex)
+	public virtual void SetDialogImage(Texture2D tex)
 	{
 		if (objImage != null)
 		{

@@ -223,7 +223,7 @@ public class TrigDialogController : TrigController {
 	/// Every click advances one line; only after the last line are OnClickButton and closing run,
 	/// with the index of that final click.
 	/// </summary>
-	public override void doButtonAction (int buttonIndex) {
+	public virtual void doButtonAction (int buttonIndex) {
 		
 		displayCount++;
 		
@@ -240,7 +240,7 @@ public class TrigDialogController : TrigController {
 		
 	}
 	
-	public override void showDialog() {
+	public virtual void showDialog() {
 		// Only one dialog may hold the window lock; a call while another holds it does nothing.
 		if (!Globals.lockWindow) {
 			isShowDialog=true;
@@ -255,22 +255,22 @@ public class TrigDialogController : TrigController {
 		}
 	}
 	
-	public override void closeDialog() {
+	public virtual void closeDialog() {
 		// Closing is deferred to LateUpdate so the rest of this OnGUI pass still sees the dialog
 		// as open.
 		tempShowDialog=false;
 	}
 	
-	public override void OnClickButton(int buttonId) {
+	public virtual void OnClickButton(int buttonId) {
 	}
 	
-	public override void OnShowDialog() {
+	public virtual void OnShowDialog() {
 	}
 	
-	public override void OnCloseDialog() {
+	public virtual void OnCloseDialog() {
 	}
 
-	public override void LateUpdate() {
+	public virtual void LateUpdate() {
 		if (!tempShowDialog) {
 			tempShowDialog=true;
 			isShowDialog=false;
@@ -282,7 +282,7 @@ public class TrigDialogController : TrigController {
 		}
 	}
 	
-	public override void ShowImageScroll(Array shortAry) {
+	public virtual void ShowImageScroll(Array shortAry) {
 
 	    	int num=0;
 	    	string keyName;
@@ -298,7 +298,7 @@ public class TrigDialogController : TrigController {
 		GUI.EndScrollView ();
 	}
 	
-	public override void SetDialogImage(Texture2D tex) {
+	public virtual void SetDialogImage(Texture2D tex) {
 		// Only slot 0 is replaced, and only when the array exists.
 		if (objImage!=null) objImage[0]=tex;
 	}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class TrigMessageController : Globals {
+public class TrigMessageController : TrigController {
 	protected GameObject hero;
 	private Transform heroTransform; 
 	public string text;

@@ -1,0 +1,81 @@
+// Stand-in for the game engine's touch, mouse, key and sensor input, fed by the host's commands: a
+// tap is one frame of a touch that ends (and a mouse button up) at a screen point; a drag is a touch
+// that begins, moves over frames and ends. Plain, written from the game's callers.
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; internal set; }
+        public Vector2 position { get; internal set; }
+        public Vector2 deltaPosition { get; internal set; }
+        public TouchPhase phase { get; internal set; }
+        public int tapCount { get; internal set; }
+    }
+
+    public static class Input
+    {
+        class Frame
+        {
+            public TouchPhase phase;
+            public Vector2 screen, delta;
+            public GameObject target;
+        }
+        static readonly Queue<Frame> queue = new Queue<Frame>();
+        static Frame now;
+        static Vector2 lastMouse;
+        static readonly HashSet<string> keys = new HashSet<string>();
+
+        internal static Vector2? tapPoint, heldPoint;
+        /// <summary>The world object that this frame's touch names (the host's `touch NAME`).</summary>
+        internal static GameObject touchedObject { get { return now?.target; } }
+
+        public static LocationService location = new LocationService();
+        public static Gyroscope gyro = new Gyroscope();
+
+        static Vector2 ToScreen(Vector2 gui) { return new Vector2(gui.x, Screen.height - gui.y); }
+
+        /// <summary>A tap at a point in GUI coordinates (origin top-left), on a world object if named.</summary>
+        public static void Tap(Vector2 gui, GameObject target = null)
+        {
+            queue.Enqueue(new Frame { phase = TouchPhase.Ended, screen = ToScreen(gui), target = target });
+        }
+        /// <summary>A touch that begins at `from`, moves to `to` over `frames` frames and ends there.</summary>
+        public static void Drag(Vector2 from, Vector2 to, int frames)
+        {
+            Vector2 a = ToScreen(from), b = ToScreen(to), step = (b - a) / frames;
+            queue.Enqueue(new Frame { phase = TouchPhase.Began, screen = a });
+            for (int i = 1; i <= frames; i++) queue.Enqueue(new Frame { phase = TouchPhase.Moved, screen = a + step * i, delta = step });
+            queue.Enqueue(new Frame { phase = TouchPhase.Ended, screen = b });
+        }
+        public static bool Pending { get { return queue.Count > 0; } }
+        public static void SetKey(string key, bool down) { if (down) keys.Add(key); else keys.Remove(key); }
+        internal static void Clear() { queue.Clear(); now = null; keys.Clear(); tapPoint = heldPoint = null; }
+
+        internal static void BeginFrame()
+        {
+            now = queue.Count > 0 ? queue.Dequeue() : null;
+            if (now != null) lastMouse = now.screen;
+            Vector2 gui = new Vector2(lastMouse.x, Screen.height - lastMouse.y);
+            tapPoint = now != null && now.phase == TouchPhase.Ended ? gui : (Vector2?)null;
+            heldPoint = now != null && now.phase != TouchPhase.Ended ? gui : (Vector2?)null;
+        }
+        internal static void EndFrame() { }
+
+        public static int touchCount { get { return now == null ? 0 : 1; } }
+        public static Touch[] touches { get { return now == null ? new Touch[0] : new[] { GetTouch(0) }; } }
+        public static Touch GetTouch(int i)
+        {
+            return new Touch { fingerId = 0, position = now.screen, deltaPosition = now.delta, phase = now.phase, tapCount = 1 };
+        }
+        public static Vector3 mousePosition { get { return lastMouse; } }
+        public static bool GetMouseButton(int button) { return button == 0 && now != null && now.phase != TouchPhase.Ended; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && now != null && now.phase == TouchPhase.Began; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && now != null && now.phase == TouchPhase.Ended; }
+        public static bool GetKey(string name) { return keys.Contains(name); }
+    }
+}
