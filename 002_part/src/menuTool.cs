@@ -732,6 +732,7 @@ public class menuTool : MonoBehaviour
 		if(!Globals.inToolmenu && GUI.Button(new Rect(Screen.width-190*scrFactor.x,0,190*scrFactor.x,64*scrFactor.y),"",myBtnStyle))
 			{
 			if(Globals.soundSW)audio.PlayOneShot(btnClick);
+			Globals.MainMenu();
 			Globals.SwitchScene2(Globals.s_End);
 			}
 		else 

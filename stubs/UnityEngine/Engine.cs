@@ -47,7 +47,7 @@ namespace UnityEngine
             frameCount++;
             Time.time += frameTime;
             Input.BeginFrame();
-            Each(b => { if (!b.started) { b.started = true; Call(b, "Start", null, false); } });
+            Each(b => { if (!b.started) { b.started = true; Call(b, "Start", null, false); } }, true);
             Each(b => Call(b, "FixedUpdate", null, false));
             Physics.Step(frameTime);
             Each(b => Call(b, "Update", null, false));
@@ -60,11 +60,12 @@ namespace UnityEngine
             EndFrame();
         }
 
-        static void Each(Action<MonoBehaviour> act)
+        // A behaviour turned on during a frame gets its Start, and then its other calls, from the next one.
+        static void Each(Action<MonoBehaviour> act, bool starting = false)
         {
             foreach (GameObject go in objects.ToArray())
                 foreach (Component c in go.components.ToArray())
-                    if (c is MonoBehaviour b && b.isActiveAndEnabled) act(b);
+                    if (c is MonoBehaviour b && b.isActiveAndEnabled && (b.started || starting)) act(b);
         }
 
         static void EndFrame()
@@ -133,7 +134,7 @@ namespace UnityEngine
             {
                 MethodInfo[] ms = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(m => m.Name == name && m.GetParameters().Length <= 1).ToArray();
-                MethodInfo best = ms.FirstOrDefault(m => m.GetParameters().Length == args) ?? ms.FirstOrDefault();
+                MethodInfo best = ms.FirstOrDefault(m => m.GetParameters().Length == args) ?? (args == 1 ? ms.FirstOrDefault() : null);
                 if (best != null) return best;
             }
             return null;
@@ -205,7 +206,16 @@ namespace UnityEngine
             while (r.stack.Count > 0)
             {
                 IEnumerator top = r.stack.Peek();
-                if (!top.MoveNext()) { r.stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception x)
+                {
+                    // As the engine does, a coroutine's exception is logged and ends that coroutine.
+                    Log("[error] " + r.owner.GetType().Name + " coroutine: " + x.GetType().Name + ": " + x.Message + " " + x.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+                    r.stack.Clear();
+                    break;
+                }
+                if (!more) { r.stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { r.stack.Push(nested); continue; }
                 if (y is WaitForSeconds w) r.wakeAt = Time.time + w.seconds;

@@ -138,7 +138,8 @@ namespace UnityEngine
 		{
 			bool held = In(c.rect, heldAt);
 			if (held) GUIUtility.hotControl = c.index + 1;
-			if (In(c.rect, tap)) { tap = null; return true; }
+			// As the engine does, a release clicks only the button that the touch went down on.
+			if (In(c.rect, tap) && (Input.downPoint == null || In(c.rect, Input.downPoint))) { tap = null; return true; }
 			return repeat && held;
 		}
 

@@ -30,7 +30,8 @@ namespace UnityEngine
         static Vector2 lastMouse;
         static readonly HashSet<string> keys = new HashSet<string>();
 
-        internal static Vector2? tapPoint, heldPoint;
+        // downPoint: where the touch now held or ending went down (null for a lone tap).
+        internal static Vector2? tapPoint, heldPoint, downPoint;
         /// <summary>The world object that this frame's touch names (the host's `touch NAME`).</summary>
         internal static GameObject touchedObject { get { return now?.target; } }
 
@@ -54,7 +55,7 @@ namespace UnityEngine
         }
         public static bool Pending { get { return queue.Count > 0; } }
         public static void SetKey(string key, bool down) { if (down) keys.Add(key); else keys.Remove(key); }
-        internal static void Clear() { queue.Clear(); now = null; keys.Clear(); tapPoint = heldPoint = null; }
+        internal static void Clear() { queue.Clear(); now = null; keys.Clear(); tapPoint = heldPoint = downPoint = null; }
 
         internal static void BeginFrame()
         {
@@ -63,6 +64,7 @@ namespace UnityEngine
             Vector2 gui = new Vector2(lastMouse.x, Screen.height - lastMouse.y);
             tapPoint = now != null && now.phase == TouchPhase.Ended ? gui : (Vector2?)null;
             heldPoint = now != null && now.phase != TouchPhase.Ended ? gui : (Vector2?)null;
+            if (now == null) downPoint = null; else if (now.phase == TouchPhase.Began) downPoint = gui;
         }
         internal static void EndFrame() { }
 

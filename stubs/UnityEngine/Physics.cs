@@ -58,8 +58,9 @@ namespace UnityEngine
             hit = new RaycastHit();
             if (!Live) return false;
             float d;
+            // A touch that names an object is on that object: the ray meets it and nothing else.
             if (Named()) d = Vector3.Distance(ray.origin, transform.position);
-            else if (!Physics.HitBox(ray, Min, Max, out d) || d > maxDistance) return false;
+            else if (Input.touchedObject || !Physics.HitBox(ray, Min, Max, out d) || d > maxDistance) return false;
             hit = new RaycastHit { collider = this, distance = d, point = ray.origin + ray.direction * d };
             return true;
         }
@@ -79,7 +80,9 @@ namespace UnityEngine
             isGrounded = p.y <= groundY;
             if (isGrounded) p.y = groundY;
             transform.position = placed = p;
-            Vector3 dir = motion.normalized;
+            // A body beside the path is met in the sideways pass of the move, so the hit's direction is the
+            // move's level part (the fall is met by the ground below).
+            Vector3 side = new Vector3(motion.x, 0, motion.z), dir = (side.sqrMagnitude > 0 ? side : motion).normalized;
             foreach (Collider c in Physics.Live().ToArray())
                 if (c != this && !c.isTrigger && c.attachedRigidbody && c.Contains(p))
                     gameObject.SendMessage("OnControllerColliderHit", new ControllerColliderHit { collider = c, moveDirection = dir }, SendMessageOptions.DontRequireReceiver);
@@ -100,48 +103,105 @@ namespace UnityEngine
         public float mass = 1, drag = 0, angularDrag = 0.05f;
         public bool useGravity = true, isKinematic, freezeRotation;
         internal bool sleeping, grounded;
-        internal float? floor;
+        Vector3 left;      // where the last step left the body: elsewhere now means a script moved it
+        float placedY;     // the height it was placed at, its floor when nothing is below it
+        Collider on;       // what it stands on
 
+        // Forces and torques act over one fixed step (the engine's default force mode): the change of
+        // velocity is force * step / mass, of angular velocity torque * step / inertia (a box's).
         public void AddForce(Vector3 f) { velocity += f / mass * Time.fixedDeltaTime; sleeping = false; }
         public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f)); }
         public void AddRelativeForce(float x, float y, float z) { AddRelativeForce(new Vector3(x, y, z)); }
-        public void AddTorque(Vector3 t) { angularVelocity += t / mass * Time.fixedDeltaTime; sleeping = false; }
+        public void AddTorque(Vector3 t) { angularVelocity += t / (mass * Size.sqrMagnitude / 18) * Time.fixedDeltaTime; sleeping = false; }
         public void AddRelativeTorque(Vector3 t) { AddTorque(transform.TransformDirection(t)); }
         public void Sleep() { sleeping = true; velocity = angularVelocity = Vector3.zero; }
         public void WakeUp() { sleeping = false; }
         public bool IsSleeping() { return sleeping; }
 
+        Vector3 Size { get { Collider own = GetComponent<Collider>(); return Vector3.Scale(own ? own.size : Vector3.one, transform.localScale); } }
+        // Half the box's height as it is turned now: from its centre down to its lowest corner.
+        float HalfHeight
+        {
+            get
+            {
+                Vector3 s = Size;
+                return 0.5f * (MathF.Abs(transform.right.y) * s.x + MathF.Abs(transform.up.y) * s.y + MathF.Abs(transform.forward.y) * s.z);
+            }
+        }
+
         internal void Step(float dt)
         {
-            if (isKinematic || sleeping) return;
-            if (floor == null) floor = Physics.FloorBelow(this);
+            if (isKinematic) return;
+            Vector3 p = transform.position;
+            if (p != left) { sleeping = grounded = false; placedY = p.y; }
+            // A velocity set on a sleeping body wakes it (asleep, it has none).
+            if (sleeping && velocity == Vector3.zero) return;
+            sleeping = false;
+            HingeJoint hinge = GetComponent<HingeJoint>();
+            if (hinge) { Turn(hinge, dt); return; }
+            Collider below = Physics.Below(this, p.y - HalfHeight);
             if (useGravity && !grounded) velocity += Physics.gravity * dt;
             velocity *= MathF.Max(0, 1 - drag * dt);
             angularVelocity *= MathF.Max(0, 1 - angularDrag * dt);
-            Vector3 p = transform.position + velocity * dt;
-            if (grounded) { velocity = new Vector3(velocity.x * 0.9f, 0, velocity.z * 0.9f); angularVelocity *= 0.9f; }
+            if (grounded) { velocity = new Vector3(velocity.x * 0.9f, MathF.Max(0, velocity.y), velocity.z * 0.9f); angularVelocity *= 0.9f; }
+            p += velocity * dt;
             if (!freezeRotation && angularVelocity.sqrMagnitude > 0)
                 transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity.normalized) * transform.rotation;
-            if (p.y <= floor.Value && velocity.y <= 0)
+            float floor = below ? below.Max.y + HalfHeight : placedY;
+            // On the ground it stays on what it stands on (as it turns, its height over it changes).
+            if (velocity.y <= 0 && (p.y <= floor || grounded && below == on))
             {
-                p.y = floor.Value;
-                if (!grounded)
+                p.y = floor;
+                velocity.y = 0;
+                if (!grounded && below)
                 {
-                    grounded = true;
-                    Collider below = Physics.Live().FirstOrDefault(c => c.gameObject != gameObject && !c.isTrigger && MathF.Abs(c.Max.y - floor.Value) < 0.01f);
-                    gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = below ? below.gameObject : null, collider = below, relativeVelocity = velocity }, SendMessageOptions.DontRequireReceiver);
+                    // Both the body and what it lands on hear of it, as in the engine.
+                    gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = below.gameObject, collider = below, relativeVelocity = velocity }, SendMessageOptions.DontRequireReceiver);
+                    below.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = gameObject, collider = GetComponent<Collider>(), relativeVelocity = velocity }, SendMessageOptions.DontRequireReceiver);
                 }
+                grounded = true;
+                on = below;
             }
-            else if (p.y > floor.Value + 0.01f) grounded = false;
-            transform.position = p;
+            else grounded = false;
             if (grounded && velocity.sqrMagnitude < 0.01f && angularVelocity.sqrMagnitude < 0.01f)
             {
-                // At rest on the ground a box lies on its nearest face.
-                Vector3 e = transform.eulerAngles;
-                transform.eulerAngles = new Vector3(MathF.Round(e.x / 90) * 90, e.y, MathF.Round(e.z / 90) * 90);
+                if (!freezeRotation) LieOnFace();
+                if (below) p.y = below.Max.y + HalfHeight;
                 Sleep();
             }
+            transform.position = left = p;
         }
+
+        // At rest a box lies on its face nearest the ground: its axis nearest to upwards is turned upright.
+        void LieOnFace()
+        {
+            Vector3 up = transform.up;
+            foreach (Vector3 a in new[] { transform.right, transform.forward, -transform.right, -transform.up, -transform.forward })
+                if (a.y > up.y) up = a;
+            float angle = MathF.Acos(Mathf.Clamp(Vector3.Dot(up, Vector3.up), -1, 1)) * Mathf.Rad2Deg;
+            if (angle > 0.001f) transform.rotation = Quaternion.AngleAxis(angle, Vector3.Cross(up, Vector3.up)) * transform.rotation;
+        }
+
+        // On a hinge the body only turns about the hinge's axis through its anchor: a push becomes turning.
+        void Turn(HingeJoint hinge, float dt)
+        {
+            Vector3 axis = transform.TransformDirection(hinge.axis).normalized, pivot = transform.TransformPoint(hinge.anchor);
+            Vector3 r = transform.position - pivot;
+            float w = Vector3.Dot(angularVelocity, axis) + (r.sqrMagnitude > 0 ? Vector3.Dot(Vector3.Cross(r, velocity), axis) / r.sqrMagnitude : 0);
+            w *= MathF.Max(0, 1 - angularDrag * dt);
+            velocity = Vector3.zero;
+            angularVelocity = axis * w;
+            Quaternion q = Quaternion.AngleAxis(w * dt * Mathf.Rad2Deg, axis);
+            transform.rotation = q * transform.rotation;
+            transform.position = left = pivot + q * r;
+            if (MathF.Abs(w) < 0.01f) Sleep();
+        }
+    }
+
+    /// <summary>Holds its body to the world at `anchor` (in the body's own space), turning only about `axis`.</summary>
+    public class HingeJoint : Component
+    {
+        public Vector3 anchor, axis = Vector3.right;
     }
 
     public static class Physics
@@ -153,38 +213,56 @@ namespace UnityEngine
             return Engine.Objects.SelectMany(o => o.components.OfType<Collider>()).Where(c => c.Live);
         }
 
-        // The top of the highest collider under the body, or the height it was placed at.
-        internal static float FloorBelow(Rigidbody body)
+        // The highest collider under the body's middle whose top is not above the body's bottom (none of its
+        // own, no trigger, no other body), or null.
+        internal static Collider Below(Rigidbody body, float bottom)
         {
             Vector3 p = body.transform.position;
-            float best = p.y;
-            bool found = false;
+            Collider best = null;
             foreach (Collider c in Live())
             {
-                if (c.gameObject == body.gameObject || c.isTrigger || c.attachedRigidbody) continue;
+                if (c.isTrigger || c.attachedRigidbody || Within(c.transform, body.transform)) continue;
                 Vector3 a = c.Min, b = c.Max;
-                if (p.x < a.x || p.x > b.x || p.z < a.z || p.z > b.z || b.y > p.y) continue;
-                if (!found || b.y > best) { best = b.y; found = true; }
+                if (p.x < a.x || p.x > b.x || p.z < a.z || p.z > b.z || b.y > bottom + 0.01f) continue;
+                if (!best || b.y > best.Max.y) best = c;
             }
-            Collider own = body.GetComponent<Collider>();
-            return found && own ? best + Vector3.Scale(own.size, body.transform.localScale).y * 0.5f : found ? best : p.y;
+            return best;
+        }
+        static bool Within(Transform t, Transform root)
+        {
+            for (; t != null; t = t.parent) if (t == root) return true;
+            return false;
         }
 
+        // Moves the bodies, then tells triggers of the hero and the bodies that entered or left them:
+        // OnTriggerEnter / OnTriggerExit go to the trigger and to the one that came or went.
         internal static void Step(float dt)
         {
+            var movers = new List<KeyValuePair<Collider, Vector3>>();
             foreach (Rigidbody b in Engine.Objects.SelectMany(o => o.components.OfType<Rigidbody>()).ToArray())
-                if (!b.destroyed && b.gameObject.activeInHierarchy) b.Step(dt);
-            GameObject hero = Engine.Objects.FirstOrDefault(o => o.name == "theOne" && o.activeInHierarchy);
-            if (!hero) return;
-            Collider heroCollider = hero.GetComponent<Collider>();
-            foreach (Collider c in Engine.Objects.SelectMany(o => o.components.OfType<Collider>()).Where(c => c.isTrigger).ToArray())
             {
-                bool now = c.Live && c.Contains(hero.transform.position);
-                bool was = c.inside.Contains(heroCollider);
-                if (now == was) continue;
-                if (now) c.inside.Add(heroCollider); else c.inside.Remove(heroCollider);
-                c.gameObject.SendMessage(now ? "OnTriggerEnter" : "OnTriggerExit", heroCollider, SendMessageOptions.DontRequireReceiver);
+                if (b.destroyed || !b.gameObject.activeInHierarchy) continue;
+                Vector3 from = b.transform.position;
+                b.Step(dt);
+                Collider own = b.GetComponent<Collider>();
+                if (own) movers.Add(new KeyValuePair<Collider, Vector3>(own, from));
             }
+            GameObject hero = Engine.Objects.FirstOrDefault(o => o.name == "theOne" && o.activeInHierarchy);
+            Collider heroCollider = hero ? hero.GetComponent<Collider>() : null;
+            if (heroCollider) movers.Add(new KeyValuePair<Collider, Vector3>(heroCollider, hero.transform.position));
+            foreach (Collider c in Engine.Objects.SelectMany(o => o.components.OfType<Collider>()).Where(c => c.isTrigger).ToArray())
+                foreach (var m in movers)
+                {
+                    Collider o = m.Key;
+                    if (o.gameObject == c.gameObject) continue;
+                    Vector3 to = o.transform.position, d = to - m.Value;
+                    bool now = c.Live && o.Live && (c.Contains(to) || d.sqrMagnitude > 0 && HitBox(new Ray(m.Value, d), c.Min, c.Max, out float at) && at <= d.magnitude);
+                    if (now == c.inside.Contains(o)) continue;
+                    if (now) c.inside.Add(o); else c.inside.Remove(o);
+                    string message = now ? "OnTriggerEnter" : "OnTriggerExit";
+                    c.gameObject.SendMessage(message, o, SendMessageOptions.DontRequireReceiver);
+                    o.gameObject.SendMessage(message, c, SendMessageOptions.DontRequireReceiver);
+                }
         }
 
         internal static bool HitBox(Ray ray, Vector3 min, Vector3 max, out float distance)

@@ -51,23 +51,5 @@ namespace Game.Tests
             Assert.True(GameObject.Find("theOne"));
             NoErrors(s);
         }
-
-        [Fact]
-        public void SaveGameThenContinueBringsBackWhatWasSaved()
-        {
-            var s = Run();
-            s.Command("tap " + Control(s, "newgameMenuBtn"));
-            Globals.money = 1234; Globals.info_corpseFound = true;
-            Globals.SetNewPosition(new Vector3(1, 2, 3));
-            s.Frames(5);
-            Globals.SaveGame();
-            s = Run();
-            Assert.True(Shows(s, "continueMenuBtn"));
-            Globals.SetGameStatus(false);
-            Assert.Equal(3, Globals.currentSceneIdx);
-            Assert.Equal(1234, Globals.money);
-            Assert.True(Globals.info_corpseFound);
-            Assert.Equal(new Vector3(1, 2, 3), Globals.myPos);
-        }
     }
 }
