@@ -69,7 +69,7 @@ public class npc_dungeon_gaochiu : DialogController {
 	}
 	
 	public override void OnClickButton (int buttonId){
-		if(state == 1)
+		if(state == 1 || state == 8)
 			if(buttonId == 0) // true
 				Globals.info_gaochiuAnswer = 1;
 			else

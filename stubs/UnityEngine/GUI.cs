@@ -43,6 +43,7 @@ namespace UnityEngine
 		public static List<Control> controls = new List<Control>();
 
 		static Vector2? tap, heldAt;
+		static int down;	// the button (index + 1) that the touch went down on
 		// GUI transform: screen = (local + offset) * scale + shift; offset is the origin of the window or scroll view drawn in.
 		static Vector2 scale = new Vector2(1, 1), shift, offset;
 		static Rect? clip;	// on-screen area of the windows and scroll views around, taps outside it reach nothing
@@ -63,6 +64,7 @@ namespace UnityEngine
 			tap = tapAt;
 			heldAt = heldPoint;
 			if (heldAt == null) GUIUtility.hotControl = 0;
+			if (Input.began) down = 0;
 			BeginOnGUI();
 		}
 
@@ -138,8 +140,9 @@ namespace UnityEngine
 		{
 			bool held = In(c.rect, heldAt);
 			if (held) GUIUtility.hotControl = c.index + 1;
-			// As the engine does, a release clicks only the button that the touch went down on.
-			if (In(c.rect, tap) && (Input.downPoint == null || In(c.rect, Input.downPoint))) { tap = null; return true; }
+			if (held && Input.began) down = c.index + 1;
+			// As the engine does, a release clicks only the button that the touch went down on (a lone tap has no press).
+			if (In(c.rect, tap) && (Input.downPoint == null || down == c.index + 1)) { tap = null; return true; }
 			return repeat && held;
 		}
 

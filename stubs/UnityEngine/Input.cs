@@ -32,6 +32,7 @@ namespace UnityEngine
 
         // downPoint: where the touch now held or ending went down (null for a lone tap).
         internal static Vector2? tapPoint, heldPoint, downPoint;
+        internal static bool began { get { return now != null && now.phase == TouchPhase.Began; } }
         /// <summary>The world object that this frame's touch names (the host's `touch NAME`).</summary>
         internal static GameObject touchedObject { get { return now?.target; } }
 

@@ -1,8 +1,10 @@
 // Stand-in for the game engine's physics and cameras, plain: box colliders and triggers (the hero,
-// "theOne", entering or leaving a trigger's box), a character controller that moves its transform and
-// stands on the height it was placed at, rigid bodies moved by velocity, forces, torques, drag and
-// gravity that fall onto what is below them and sleep at rest, ray tests against boxes (or against the
-// object that the host's touch names), and a perspective camera. No real physics engine.
+// "theOne", or a body entering or leaving a trigger's box), a character controller that moves its
+// transform and stands on the height it was placed at, rigid bodies moved by velocity, forces, torques,
+// drag and gravity that land on the collider below them (else stay at the height they were placed at),
+// come to rest on a face and sleep, hinges that hold a body to a point, ray tests against boxes (or
+// against the object that the host's touch names), and a perspective camera. No real physics engine:
+// bodies do not meet one another or walls.
 using System;
 using System.Collections.Generic;
 using System.Linq;

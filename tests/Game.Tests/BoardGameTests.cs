@@ -70,6 +70,76 @@ namespace Game.Tests
             NoErrors(s);
         }
 
+        [Fact]
+        public void TreasureWrongToolOrExitLeavesTheViewAndUndoesTheUnconfirmedMatch()
+        {
+            var s = NewGame();
+            Globals.tool_bangle = true;
+            Treasures(s);
+            s.Command("touch pearl");
+            End(s);
+            Use(s, 23);
+            Assert.True(Shows(s, "（狀態1，用的道具不對）離開察看。"));
+            Assert.Contains(s.log, l => l == "[sound] failSnd");
+            End(s);
+            Assert.Equal(0, Globals.game_treasureMatchBangle);
+            Assert.False(Globals.stealth);
+            Assert.NotEqual("treasureCam", Camera.main.name);
+            s.Command("touch bangle");
+            End(s);
+            s.Command("tap " + Control(s, "exitBtn"));
+            Assert.False(Globals.stealth || GameObject.Find("treasureCam"));
+        }
+
+        [Fact]
+        public void DeclinedTreasureCostsDoubleAndTooLittleMoneyBuysNothing()
+        {
+            var s = NewGame();
+            Globals.tool_bangle = true;
+            Treasures(s);
+            s.Command("touch bangle");
+            End(s);
+            Use(s, 23);
+            s.Command("tap " + Control(s, "不買"));
+            End(s);
+            Assert.Equal(3, Globals.game_treasureMatchBangle);
+            Globals.money = 1999;
+            s.Command("touch bangle");
+            Assert.True(Shows(s, "（狀態6，之前沒買）要以兩倍價錢買嗎？帝王珠1000文，神廟圖2000文。"));
+            s.Command("tap " + Control(s, "買"));
+            Assert.True(Shows(s, "（狀態8，錢不夠）買不起。"));
+            End(s);
+            Assert.Equal(1999, Globals.money);
+            Globals.money = 2000;
+            s.Command("touch bangle");
+            s.Command("tap " + Control(s, "買"));
+            End(s);
+            Assert.Equal(0, Globals.money);
+            Assert.True(Globals.tool_bangleComplete && !Globals.tool_bangle);
+        }
+
+        [Fact]
+        public void CoralMatchIsCleanedUpForNothingAndTheTreasureDoorEndsTheGame()
+        {
+            var s = NewGame();
+            Globals.tool_coral1 = true;
+            Treasures(s);
+            int money = Globals.money;
+            s.Command("touch coral");
+            End(s);
+            Use(s, 15);
+            Assert.False(Shows(s, "買"));
+            End(s);
+            Assert.True(Globals.tool_coral4 && !Globals.tool_coral1);
+            Assert.Equal(money, Globals.money);
+            Assert.False(GameObject.Find("coral"));
+            s.Command("add door_treasure");
+            s.Command("goto door_treasure");
+            Assert.False(Globals.game_treasureOn);
+            s.Command("touch pearl");
+            Assert.True(Shows(s, "（狀態2，現在不能配對）一件寶物。"));
+        }
+
         // The captain (the letter in hand, the pepper on the dock) and the passphrase board of 12 words.
         static void Ship(Session s)
         {
@@ -101,6 +171,36 @@ namespace Game.Tests
             s.Command("goto door_dockLawn");
             Assert.Equal(-1, Globals.game_poemFill);
             NoErrors(s);
+        }
+
+        [Fact]
+        public void ShipWrongOrderOrExitFailsAndTheCaptainSendsTheHeroBack()
+        {
+            var s = NewGame();
+            Ship(s);
+            Place(s, 1, 0, 2, 3, 4, 5, 6, 7, 8, 9);
+            Assert.Equal(2, Globals.game_poemFill);
+            Assert.True(Shows(s, "（狀態3，暗語答錯）請回，重新來過。"));
+            End(s);
+            Assert.Equal(-1, Globals.game_poemFill);
+            Assert.Equal(new Vector3(-80.9f, 1.239257f, 19.5f), GameObject.Find("theOne").transform.position);
+            s.Command("goto npc_ship");
+            End(s);
+            Assert.Equal(0, Globals.game_poemFill);
+            s.Command("tap " + Control(s, "exitBtn"));
+            Assert.Equal(2, Globals.game_poemFill);
+        }
+
+        [Fact]
+        public void ShipWordsComeBackLastFirstAndTheSwappedOrderIsAccepted()
+        {
+            var s = NewGame();
+            Ship(s);
+            foreach (int w in new[] { 0, 1, 2, 3, 1 }) s.Command("tap " + Control(s, "words" + w));
+            Assert.True(Shows(s, "words3"));
+            s.Command("tap " + Control(s, "words3"));
+            Place(s, 8, 4, 5, 6, 7, 3, 9);
+            Assert.Equal(1, Globals.game_poemFill);
         }
 
         // The hotel (region 2), the puzzle camera looking down on its board of 13 scraps, the torn bill.
@@ -140,6 +240,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ScrapDroppedAwayFromHomeStaysLooseAndAHomeScrapStaysPut()
+        {
+            var s = NewGame();
+            PaperScraps(s);
+            Globals.bill1 = true;
+            s.Command("touch bill");
+            End(s);
+            Transform board = GameObject.Find("board").transform, piece = GameObject.Find("piece0").transform;
+            Drag(s, Seen(piece.position), Seen(board.TransformPoint(homes[5])));
+            Assert.Equal(0, Globals.game_puzzle_pieceLocked);
+            Drag(s, Seen(piece.position), Seen(board.TransformPoint(homes[0])));
+            Assert.Equal(1, Globals.game_puzzle_pieceLocked);
+            Drag(s, Seen(piece.position), Seen(board.TransformPoint(homes[5])));
+            Assert.True(Vector3.Distance(homes[0], piece.localPosition) < 1e-4f);
+            s.Command("wait 2");
+            Assert.False(Globals.game_puzzle || Globals.tool_clay);
+        }
+
+        [Fact]
         public void J24_MapStoneDraggedHomeLocksAndEndsThePuzzle()
         {
             var s = NewGame();
@@ -161,6 +280,31 @@ namespace Game.Tests
             Assert.False(Globals.tool_mapStone);
             Assert.False(cam.enabled);
             NoErrors(s);
+        }
+
+        [Fact]
+        public void MapStoneDroppedAwayStaysLooseAndTheFirstLockEndsThePuzzle()
+        {
+            var s = NewGame();
+            Globals.info_gaoMapPiece = true;
+            s.Command("add bookRoom_map map");
+            s.Command("add Camera mapCam active=0 localPosition=0,1.2,2 localRotation=90,0,0");
+            s.Command("add myMagicStone stone0 mainCamera=mapCam localPosition=-0.3,0,2 size=0.1,0.1,0.1");
+            s.Command("add myMagicStone stone1 mainCamera=mapCam localPosition=0.3,0,2 size=0.1,0.1,0.1");
+            Assert.Equal(0, Globals.game_magic_stone);
+            Camera cam = GameObject.Find("stone0").GetComponent<myMagicStone>().mainCamera;
+            Transform stone = GameObject.Find("stone0").transform;
+            Drag(s, Seen(stone.position, cam), Seen(new Vector3(-0.3f, 0, 2), cam));
+            Assert.NotEqual(new Vector3(-0.3f, 0, 2), stone.position);
+            s.Command("touch map");
+            End(s);
+            Drag(s, Seen(stone.position, cam), Seen(new Vector3(-0.2f, 0, 2.1f), cam));
+            s.Command("wait 2");
+            Assert.Equal(2, Globals.game_magic_stone);
+            Drag(s, Seen(stone.position, cam), Seen(new Vector3(-0.3f, 0, 2), cam));
+            s.Command("wait 2");
+            Assert.True(Shows(s, "（狀態1，謎題完成，已聽說高府地圖碎片）地圖石用掉了，地圖有了結果。"));
+            Assert.True(Vector3.Distance(new Vector3(0.05f, 0, 2), GameObject.Find("stone1").transform.position) < 1e-4f);
         }
 
         [Fact]
@@ -192,6 +336,33 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void GaoChiuShowsOnlyAfterTheCoralAndAWrongAnswerSendsTheHeroToTheMazeToTryAgain()
+        {
+            var s = NewGame();
+            s.Command("add Transform maze localPosition=0,0,-30");
+            s.Command("add npc_dungeon_gaochiu gaochiu mazePos=maze");
+            npc_dungeon_gaochiu gaochiu = GameObject.Find("gaochiu").GetComponent<npc_dungeon_gaochiu>();
+            Globals.game_coral = 1;
+            s.Command("touch gaochiu");
+            Assert.False(gaochiu.isVisible || Globals.onDialog);
+            Globals.tool_clay = true;
+            s.Command("touch gaochiu");
+            s.Command("tap " + Control(s, "錯"));
+            s.Command("touch gaochiu");
+            Assert.Equal(2, gaochiu.state);
+            End(s);
+            s.Command("wait 2");
+            Assert.True(Globals.info_gaoPassFailed);
+            Assert.Equal(new Vector3(0, 0, -30), GameObject.Find("theOne").transform.position);
+            s.Command("goto gaochiu");
+            s.Command("touch gaochiu");
+            Assert.Equal(8, gaochiu.state);
+            s.Command("tap " + Control(s, "對"));
+            s.Command("touch gaochiu");
+            Assert.Equal(3, gaochiu.state);
+        }
+
+        [Fact]
         public void J27_RightBooksSwitchesAndWordOpenTheDoorsAndReenteringShutsThem()
         {
             var s = NewGame();
@@ -212,7 +383,6 @@ namespace Game.Tests
             Assert.True(Globals.info_wallDoorOpen);
             s.Command("wait 3");
             Transform bookDoor = GameObject.Find("bookDoor").transform, wallDoor = GameObject.Find("wallDoor").transform;
-            System.Console.WriteLine("DBG " + bookDoor.position + " " + wallDoor.position);
             Assert.True(bookDoor.position.x > 1 && wallDoor.position.z < 1.5f);
             s.Command("goto out_house");
             s.Command("goto in_house");
@@ -222,6 +392,35 @@ namespace Game.Tests
             Assert.Equal(0, obj_switch.switchCount);
             Assert.DoesNotContain(true, Globals.info_openBooks);
             NoErrors(s);
+        }
+
+        [Fact]
+        public void BookRoomDoorsStayShutOnWrongBooksOrSwitchCountsAndBeforeEntryIsAllowed()
+        {
+            var s = NewGame();
+            s.Command("add wall_block");
+            s.Command("add door_book bookDoor");
+            for (int i = 0; i < 8; i++) s.Command("add obj_book book" + i + " book_id=" + i + " tag=book");
+            s.Command("add door_word wordDoor");
+            s.Command("add door_wall wallDoor");
+            for (int i = 0; i < 4; i++) s.Command("add obj_switch switch" + i);
+            s.Command("add in_house localPosition=0,0,10");
+            foreach (string o in new[] { "book0", "wordDoor", "switch0" }) s.Command("touch " + o);
+            Assert.False(Globals.info_openBooks[0] || Globals.info_wordDoorOpen || obj_switch.switchCount > 0);
+            Assert.True(GameObject.Find("wall_block").GetComponent<Collider>().enabled);
+            Globals.info_isAllowOpen = true;
+            s.Command("frames 1");
+            Assert.False(GameObject.Find("wall_block").GetComponent<Collider>().enabled);
+            foreach (int i in new[] { 6, 0, 1, 4, 5 }) s.Command("touch book" + i);
+            Assert.False(Globals.info_bookDoorOpen);
+            s.Command("touch book6");
+            Assert.True(Globals.info_bookDoorOpen);
+            for (int i = 0; i < 2; i++) s.Command("touch switch" + i);
+            Assert.False(Globals.info_wallDoorOpen);
+            s.Command("touch switch3");
+            Assert.True(Globals.info_wallDoorOpen);
+            s.Command("goto in_house");
+            Assert.True(Globals.info_bookDoorOpen && Globals.info_wallDoorOpen);
         }
     }
 }
