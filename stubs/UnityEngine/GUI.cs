@@ -111,6 +111,9 @@ namespace UnityEngine
 
 		public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect, GUIStyle horizontalScrollbar, GUIStyle verticalScrollbar)
 		{
+			// As the engine does, the view never scrolls past its content.
+			scrollPosition = new Vector2(Mathf.Clamp(scrollPosition.x, 0, Math.Max(0, viewRect.width - position.width)),
+				Mathf.Clamp(scrollPosition.y, 0, Math.Max(0, viewRect.height - position.height)));
 			Add("scroll", position, null, null);
 			Enter(position, new Vector2(position.x - scrollPosition.x, position.y - scrollPosition.y));
 			return scrollPosition;
