@@ -258,15 +258,21 @@ namespace Game.Tests
             Assert.False(Globals.game_puzzle || Globals.tool_clay);
         }
 
+        // The book room's map, the camera that looks down on it from 1.2 and two stones on it.
+        static void MapStones(Session s)
+        {
+            s.Command("add bookRoom_map map");
+            s.Command("add Camera mapCam active=0 localPosition=0,1.2,2 localRotation=90,0,0");
+            s.Command("add myMagicStone stone0 mainCamera=mapCam localPosition=-0.3,0,2 size=0.1,0.1,0.1");
+            s.Command("add myMagicStone stone1 mainCamera=mapCam localPosition=0.3,0,2 size=0.1,0.1,0.1");
+        }
+
         [Fact]
         public void J24_MapStoneDraggedHomeLocksAndEndsThePuzzle()
         {
             var s = NewGame();
             Globals.tool_mapStone = true;
-            s.Command("add bookRoom_map map");
-            s.Command("add Camera mapCam active=0 localPosition=0,1.2,2 localRotation=90,0,0");
-            s.Command("add myMagicStone stone0 mainCamera=mapCam localPosition=-0.3,0,2 size=0.1,0.1,0.1");
-            s.Command("add myMagicStone stone1 mainCamera=mapCam localPosition=0.3,0,2 size=0.1,0.1,0.1");
+            MapStones(s);
             s.Command("touch map");
             End(s);
             Assert.Equal(2, Globals.game_magic_stone);
@@ -287,10 +293,7 @@ namespace Game.Tests
         {
             var s = NewGame();
             Globals.info_gaoMapPiece = true;
-            s.Command("add bookRoom_map map");
-            s.Command("add Camera mapCam active=0 localPosition=0,1.2,2 localRotation=90,0,0");
-            s.Command("add myMagicStone stone0 mainCamera=mapCam localPosition=-0.3,0,2 size=0.1,0.1,0.1");
-            s.Command("add myMagicStone stone1 mainCamera=mapCam localPosition=0.3,0,2 size=0.1,0.1,0.1");
+            MapStones(s);
             Assert.Equal(0, Globals.game_magic_stone);
             Camera cam = GameObject.Find("stone0").GetComponent<myMagicStone>().mainCamera;
             Transform stone = GameObject.Find("stone0").transform;
@@ -313,7 +316,7 @@ namespace Game.Tests
             var s = NewGame();
             Globals.tool_clay = true;
             s.Command("add obj_coral");
-            s.Command("add myCoralPiece+Light coral0 localPosition=-1.8,0,2 size=0.2,0.2,0.2");
+            s.Command("add myCoralPiece+Light coral0 localPosition=-4.4,1.15,2 size=0.2,0.2,0.2");
             s.Command("add Transform maze localPosition=0,0,-30");
             s.Command("add npc_dungeon_gaochiu gaochiu mazePos=maze");
             s.Command("touch obj_coral");
@@ -362,17 +365,23 @@ namespace Game.Tests
             Assert.Equal(3, gaochiu.state);
         }
 
-        [Fact]
-        public void J27_RightBooksSwitchesAndWordOpenTheDoorsAndReenteringShutsThem()
+        // The wall, the book door with its eight books (tagged for its ray), the word door, the wall door and four switches.
+        static void BookRoom(Session s)
         {
-            var s = NewGame();
-            Globals.info_isAllowOpen = true;
             s.Command("add wall_block");
             s.Command("add door_book bookDoor");
             for (int i = 0; i < 8; i++) s.Command("add obj_book book" + i + " book_id=" + i + " tag=book");
             s.Command("add door_word wordDoor");
             s.Command("add door_wall wallDoor");
             for (int i = 0; i < 4; i++) s.Command("add obj_switch switch" + i);
+        }
+
+        [Fact]
+        public void J27_RightBooksSwitchesAndWordOpenTheDoorsAndReenteringShutsThem()
+        {
+            var s = NewGame();
+            Globals.info_isAllowOpen = true;
+            BookRoom(s);
             s.Command("add out_house localPosition=0,0,-10");
             s.Command("add in_house localPosition=0,0,10");
             foreach (int i in new[] { 0, 1, 4, 5 }) s.Command("touch book" + i);
@@ -398,12 +407,7 @@ namespace Game.Tests
         public void BookRoomDoorsStayShutOnWrongBooksOrSwitchCountsAndBeforeEntryIsAllowed()
         {
             var s = NewGame();
-            s.Command("add wall_block");
-            s.Command("add door_book bookDoor");
-            for (int i = 0; i < 8; i++) s.Command("add obj_book book" + i + " book_id=" + i + " tag=book");
-            s.Command("add door_word wordDoor");
-            s.Command("add door_wall wallDoor");
-            for (int i = 0; i < 4; i++) s.Command("add obj_switch switch" + i);
+            BookRoom(s);
             s.Command("add in_house localPosition=0,0,10");
             foreach (string o in new[] { "book0", "wordDoor", "switch0" }) s.Command("touch " + o);
             Assert.False(Globals.info_openBooks[0] || Globals.info_wordDoorOpen || obj_switch.switchCount > 0);
