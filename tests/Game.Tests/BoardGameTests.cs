@@ -8,13 +8,6 @@ namespace Game.Tests
 {
     public class BoardGameTests : Play
     {
-        Session NewGame()
-        {
-            var s = Run();
-            s.Command("tap " + Control(s, "newgameMenuBtn"));
-            return s;
-        }
-
         // The GUI point (origin top left) where the main camera sees a world point.
         static Vector2 Seen(Vector3 world, Camera cam = null)
         {
@@ -25,7 +18,6 @@ namespace Game.Tests
         {
             s.Command(string.Format(CultureInfo.InvariantCulture, "drag {0} {1} {2} {3}", a.x, a.y, b.x, b.y));
         }
-        static void End(Session s) { s.Command("tap " + Control(s, "ui_end")); }
 
         // Opens the tool menu if shut, picks the tool and taps its use button.
         static void Use(Session s, int id)

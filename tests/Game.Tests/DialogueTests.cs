@@ -8,13 +8,6 @@ namespace Game.Tests
 {
     public class DialogueTests : Play
     {
-        Session NewGame()
-        {
-            var s = Run();
-            s.Command("tap " + Control(s, "newgameMenuBtn"));
-            return s;
-        }
-
         // The state the open frame is: each text line says "（狀態N"; -1 with no dialogue open.
         static int Frame(Session s)
         {

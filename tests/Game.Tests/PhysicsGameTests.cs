@@ -10,14 +10,6 @@ namespace Game.Tests
     // Dice, roulette, porcelain and jar, pepper box, soccer and the gold detector, played through the host.
     public class PhysicsGameTests : Play
     {
-        Session NewGame(params string[] scene)
-        {
-            var s = Run();
-            s.Command("tap " + Control(s, "newgameMenuBtn"));
-            foreach (string line in scene) s.Command(line);
-            return s;
-        }
-        static void End(Session s) { s.Command("tap " + Control(s, "ui_end")); }
         static void Tap(Session s, string name) { s.Command("tap " + Control(s, name)); }
         // The betting sheet's slot buttons (no picture, no text), in slot order.
         static int[] Slots(Session s) { return s.Gui.Where(c => c.kind == "button" && c.background == null && string.IsNullOrEmpty(c.text) && c.rect.y > 300).Select(c => c.index).ToArray(); }

@@ -31,6 +31,16 @@ namespace Game.Tests
             return s;
         }
 
+        /// <summary>A new run, then New game from the menu, then the scene's own commands.</summary>
+        protected Session NewGame(params string[] scene)
+        {
+            var s = Run();
+            s.Command("tap " + Control(s, "newgameMenuBtn"));
+            foreach (string line in scene) s.Command(line);
+            return s;
+        }
+        protected static void End(Session s) { s.Command("tap " + Control(s, "ui_end")); }
+
         /// <summary>The number of the control drawn with that background or text in the last frame.</summary>
         protected static int Control(Session s, string name)
         {

@@ -10,14 +10,6 @@ namespace Game.Tests
     // The GUI puzzles: flowers (J14), pegs (J15), sliding cars (J16), poem titles (J17), hidden men (J19).
     public class PuzzleTests : Play
     {
-        Session NewGame()
-        {
-            var s = Run();
-            s.Command("tap " + Control(s, "newgameMenuBtn"));
-            return s;
-        }
-
-        static void End(Session s) { s.Command("tap " + Control(s, "ui_end")); }
         static void Drag(Session s, int x1, int y1, int x2, int y2) { s.Command("drag " + x1 + " " + y1 + " " + x2 + " " + y2); }
         static int Count(Session s, string picture) { return s.Gui.Count(c => c.background == picture); }
         static string Said(Session s) { return string.Join("|", s.Gui.Where(c => c.kind == "label").Select(c => c.text)); }

@@ -9,13 +9,6 @@ namespace Game.Tests
     // view, looping sounds, selective loading and walkers.
     public class SceneScriptTests : Play
     {
-        Session NewGame(params string[] scene)
-        {
-            var s = Run();
-            s.Command("tap " + Control(s, "newgameMenuBtn"));
-            foreach (string line in scene) s.Command(line);
-            return s;
-        }
         static string LastSound(Session s) { return s.log.Last(l => l.StartsWith("[sound] ") && !l.StartsWith("[sound] stop")); }
 
         [Fact]

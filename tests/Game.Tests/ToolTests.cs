@@ -7,13 +7,6 @@ namespace Game.Tests
 {
     public class ToolTests : Play
     {
-        Session NewGame()
-        {
-            var s = Run();
-            s.Command("tap " + Control(s, "newgameMenuBtn"));
-            return s;
-        }
-
         // Opens the tool menu if shut, picks the tool by its strip icon (toolIcon2 when picked before)
         // and taps its use button.
         static void Use(Session s, int id)

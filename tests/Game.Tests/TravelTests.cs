@@ -9,13 +9,6 @@ namespace Game.Tests
     // Save and continue, scene travel, walking and looking, day and night (J3, J4, J5, J10).
     public class TravelTests : Play
     {
-        Session NewGame()
-        {
-            var s = Run();
-            s.Command("tap " + Control(s, "newgameMenuBtn"));
-            return s;
-        }
-
         static Transform Hero { get { return GameObject.Find("theOne").transform; } }
         static float Pitch { get { return GameObject.Find("cameraPivot").transform.eulerAngles.x; } }
 
