@@ -158,13 +158,19 @@ namespace GameHost
                     if (p.GetSetMethod() != null && values.TryGetValue(p.Name, out string given)) p.SetValue(c, Parse(p.PropertyType, given, p.Name));
         }
 
+        // The text Resources/text/<name>.txt, or null.
+        static TextAsset ReadText(string name)
+        {
+            string path = Path.Combine(Engine.ResourcesDir, "text", name + ".txt");
+            return File.Exists(path) ? new TextAsset(File.ReadAllText(path)) { name = name } : null;
+        }
+
         // A script's array of texts: text/<Class>.<field>.0.txt, .1.txt, ... as many as there are.
         static TextAsset[] Texts(Type type, string field)
         {
             var list = new List<TextAsset>();
-            string path;
-            while (File.Exists(path = Path.Combine(Engine.ResourcesDir, "text", type.Name + "." + field + "." + list.Count + ".txt")))
-                list.Add(new TextAsset(File.ReadAllText(path)) { name = Path.GetFileNameWithoutExtension(path) });
+            TextAsset text;
+            while ((text = ReadText(type.Name + "." + field + "." + list.Count)) != null) list.Add(text);
             return list.ToArray();
         }
 
@@ -181,10 +187,7 @@ namespace GameHost
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
                 foreach (string n in new[] { t.Name + "." + field, t.Name })
-                {
-                    string path = Path.Combine(Engine.ResourcesDir, "text", n + ".txt");
-                    if (File.Exists(path)) return new TextAsset(File.ReadAllText(path)) { name = n };
-                }
+                    if (ReadText(n) is TextAsset text) return text;
             return null;
         }
 
@@ -202,11 +205,7 @@ namespace GameHost
                 return t == typeof(Vector2) ? (object)new Vector2(v[0], v[1]) : new Vector3(v[0], v[1], v[2]);
             }
             // A text the scene gave this object instead of its script's own: text/<value>.txt.
-            if (t == typeof(TextAsset))
-            {
-                string path = Path.Combine(Engine.ResourcesDir, "text", value + ".txt");
-                return File.Exists(path) ? new TextAsset(File.ReadAllText(path)) { name = value } : null;
-            }
+            if (t == typeof(TextAsset)) return ReadText(value);
             if (t.IsArray && int.TryParse(value, out int n))
             {
                 Type e = t.GetElementType();
@@ -235,7 +234,7 @@ namespace GameHost
             GameObject go = GameObject.Find(value) ?? Engine.Objects.FirstOrDefault(o => o.name == value);
             if (!go) return Element(t, value);
             if (t == typeof(GameObject)) return go;
-            return go ? (t == typeof(Transform) ? go.transform : (object)go.GetComponent(t)) : null;
+            return t == typeof(Transform) ? go.transform : (object)go.GetComponent(t);
         }
 
         // An element of a counted array: a placeholder asset, or an object placed before the hero (the
@@ -360,7 +359,7 @@ namespace GameHost
                     // rigidbody=1, light=1, ...: the scene gives the object that component too.
                     foreach (var v in values.Where(v => v.Value == "1"))
                         if (typeof(Component).GetProperty(v.Key)?.PropertyType is Type c && c.IsSubclassOf(typeof(Component)) && !go.GetComponent(c)) go.AddComponent(c);
-                    if (t.Name.StartsWith("door") || t.Name.StartsWith("in_") || t.Name.StartsWith("out_") || typeof(TrigController).IsAssignableFrom(t)
+                    if (t.Name.StartsWith("door") || t.Name.StartsWith("in_") || t.Name.StartsWith("out_")
                         || ts.Any(x => x.GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
                         go.GetComponent<Collider>().isTrigger = true;
                     // parent=NAME: a child at that object's origin (localPosition=... is then within it); tag=TAG.

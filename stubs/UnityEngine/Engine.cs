@@ -56,7 +56,6 @@ namespace UnityEngine
             Each(b => Call(b, "LateUpdate", null, false));
             GUI.BeginFrame(Input.tapPoint, Input.heldPoint);
             Each(b => { GUI.BeginOnGUI(); Call(b, "OnGUI", null, false); });
-            Input.EndFrame();
             EndFrame();
         }
 
@@ -127,7 +126,7 @@ namespace UnityEngine
         }
 
         // The method of that name on the script's run-time type (its own first, as the engine finds
-        // it), taking `args` parameters, or any when args is -1.
+        // it), taking `args` parameters; a message with a value also reaches one that takes none.
         internal static MethodInfo FindMethod(Type type, string name, int args)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -160,13 +159,18 @@ namespace UnityEngine
             try { result = m.Invoke(b, args); }
             catch (TargetInvocationException e)
             {
-                // As the engine does, a script's exception is logged and the frame goes on.
-                Exception x = e.InnerException;
-                Log("[error] " + b.GetType().Name + "." + name + ": " + x.GetType().Name + ": " + x.Message + " " + x.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+                LogError(b.GetType().Name + "." + name, e.InnerException);
                 return true;
             }
             if (result is IEnumerator e2 && b is MonoBehaviour mb) StartCoroutine(mb, e2);
             return true;
+        }
+
+        // As the engine does, a script's exception is logged and the frame goes on (a coroutine's
+        // ends that coroutine).
+        static void LogError(string where, Exception x)
+        {
+            Log("[error] " + where + ": " + x.GetType().Name + ": " + x.Message + " " + x.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
         }
 
         class Routine
@@ -210,8 +214,7 @@ namespace UnityEngine
                 try { more = top.MoveNext(); }
                 catch (Exception x)
                 {
-                    // As the engine does, a coroutine's exception is logged and ends that coroutine.
-                    Log("[error] " + r.owner.GetType().Name + " coroutine: " + x.GetType().Name + ": " + x.Message + " " + x.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
+                    LogError(r.owner.GetType().Name + " coroutine", x);
                     r.stack.Clear();
                     break;
                 }

@@ -28,7 +28,6 @@ namespace UnityEngine
         static readonly Queue<Frame> queue = new Queue<Frame>();
         static Frame now;
         static Vector2 lastMouse;
-        static readonly HashSet<string> keys = new HashSet<string>();
 
         // downPoint: where the touch now held or ending went down (null for a lone tap).
         internal static Vector2? tapPoint, heldPoint, downPoint;
@@ -55,8 +54,7 @@ namespace UnityEngine
             queue.Enqueue(new Frame { phase = TouchPhase.Ended, screen = b });
         }
         public static bool Pending { get { return queue.Count > 0; } }
-        public static void SetKey(string key, bool down) { if (down) keys.Add(key); else keys.Remove(key); }
-        internal static void Clear() { queue.Clear(); now = null; keys.Clear(); tapPoint = heldPoint = downPoint = null; }
+        internal static void Clear() { queue.Clear(); now = null; tapPoint = heldPoint = downPoint = null; }
 
         internal static void BeginFrame()
         {
@@ -67,7 +65,6 @@ namespace UnityEngine
             heldPoint = now != null && now.phase != TouchPhase.Ended ? gui : (Vector2?)null;
             if (now == null) downPoint = null; else if (now.phase == TouchPhase.Began) downPoint = gui;
         }
-        internal static void EndFrame() { }
 
         public static int touchCount { get { return now == null ? 0 : 1; } }
         public static Touch[] touches { get { return now == null ? new Touch[0] : new[] { GetTouch(0) }; } }
@@ -79,6 +76,7 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && now != null && now.phase != TouchPhase.Ended; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && now != null && now.phase == TouchPhase.Began; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && now != null && now.phase == TouchPhase.Ended; }
-        public static bool GetKey(string name) { return keys.Contains(name); }
+        // A phone has no keyboard: no key is ever down.
+        public static bool GetKey(string name) { return false; }
     }
 }
