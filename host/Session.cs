@@ -262,6 +262,22 @@ namespace GameHost
             return go;
         }
 
+        // An added object: at the first free spot (2 or more from every object added before, so that no
+        // two meet and a touch on one misses the others) of five 2.9 from the hero, within reach (ahead,
+        // and 45 and 90 degrees to each side), then of a shelf in sight beyond reach: two rows, 8 ahead,
+        // 3 and 6 up, 2.5 apart. At the origin when all are held.
+        static readonly Vector3[] spots = new[] { 0, 45, -45, 90, -90 }.Select(a => Quaternion.Euler(0, a, 0) * Vector3.forward * 2.9f)
+            .Concat(from y in new[] { 3, 6 } from x in new[] { 0, 2.5f, -2.5f, 5, -5, 7.5f, -7.5f } select new Vector3(x, y, 8)).ToArray();
+        readonly List<GameObject> added = new List<GameObject>();
+        GameObject PlaceAdded(GameObject go)
+        {
+            GameObject h = GameObject.Find("theOne");
+            if (h) foreach (Vector3 p in spots.Select(v => h.transform.TransformPoint(v)))
+                    if (added.All(a => !a || Vector3.Distance(a.transform.position, p) >= 2)) { go.transform.position = p; break; }
+            added.Add(go);
+            return go;
+        }
+
         // ---- commands -----------------------------------------------------------------------------
 
         // A point of a command: X Y on the screen, or an object's name or a world point x,y,z as the
@@ -312,7 +328,7 @@ namespace GameHost
                     if (!go) { Echo?.Invoke("no object " + w[1]); return true; }
                     Camera cam = Camera.main;
                     Vector3 p = cam ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
-                    Input.Tap(new Vector2(p.x, Screen.height - p.y), go);
+                    Input.Tap(new Vector2(p.x, Screen.height - p.y));
                     Settle();
                     break;
                 }
@@ -352,7 +368,7 @@ namespace GameHost
                     string name = w.Length > 2 && !w[2].Contains("=") ? w[2] : t.Name;
                     var values = w.Skip(2).Where(x => x.Contains("=")).ToDictionary(x => x.Substring(0, x.IndexOf('=')), x => x.Substring(x.IndexOf('=') + 1));
                     // `add Transform NAME`: a bare object (a board to hold others).
-                    GameObject go = Place(Make(name, ts.Where(x => x != typeof(Transform)).ToArray()));
+                    GameObject go = PlaceAdded(Make(name, ts.Where(x => x != typeof(Transform)).ToArray()));
                     if (!go.GetComponent<Collider>()) go.AddComponent<Collider>().size = new Vector3(2, 2, 2);
                     if (!go.GetComponent<AudioSource>()) go.AddComponent<AudioSource>();
                     if (!go.GetComponent<Animation>()) go.AddComponent<Animation>();

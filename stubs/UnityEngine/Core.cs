@@ -131,7 +131,9 @@ namespace UnityEngine
         public Component[] GetComponents(Type type) { return components.Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToArray(); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
         public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
+        // By the name of its type or of one of its base types.
+        public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && Named(c.GetType(), type)); }
+        static bool Named(Type t, string name) { return t != null && (t.Name == name || Named(t.BaseType, name)); }
         public Component[] GetComponentsInChildren(Type type)
         {
             var list = new List<Component>();
@@ -151,25 +153,23 @@ namespace UnityEngine
         public Light light { get { return GetComponent<Light>(); } }
         public GameObject gameObject { get { return this; } }
 
-        public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
-        public void SendMessage(string method, object value, SendMessageOptions options)
+        public void SendMessage(string method, SendMessageOptions options) { Send(method, null, false, options); }
+        public void SendMessage(string method, object value, SendMessageOptions options) { Send(method, value, true, options); }
+        // A message without a value reaches only the receivers that take none.
+        void Send(string method, object value, bool withValue, SendMessageOptions options)
         {
             bool received = false;
             foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour m && !m.destroyed) received |= Engine.Call(m, method, value, true);
+                if (c is MonoBehaviour m && !m.destroyed) received |= Engine.Call(m, method, value, withValue);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Engine.Log("SendMessage " + method + " has no receiver on " + name);
         }
-        public void BroadcastMessage(string method) { BroadcastMessage(method, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string method, object value) { BroadcastMessage(method, value, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string method, SendMessageOptions options) { BroadcastMessage(method, null, options); }
-        public void BroadcastMessage(string method, object value, SendMessageOptions options)
+        public void BroadcastMessage(string method, object value)
         {
             if (!activeInHierarchy) return;
             SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-            foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(method, value, options);
+            foreach (Transform child in transform.children.ToArray()) child.gameObject.BroadcastMessage(method, value);
         }
         public void SendMessageUpwards(string method, object value)
         {
@@ -234,7 +234,6 @@ namespace UnityEngine
         public Component GetComponent(string type) { return gameObject.GetComponent(type); }
         public Component[] GetComponentsInChildren(Type type) { return gameObject.GetComponentsInChildren(type); }
         public T[] GetComponentsInChildren<T>() where T : Component { return gameObject.GetComponentsInChildren<T>(); }
-        public void SendMessage(string method) { gameObject.SendMessage(method); }
         public void SendMessage(string method, object value) { gameObject.SendMessage(method, value); }
         public void SendMessage(string method, SendMessageOptions options) { gameObject.SendMessage(method, options); }
         public void BroadcastMessage(string method, object value) { gameObject.BroadcastMessage(method, value); }

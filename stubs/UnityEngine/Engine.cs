@@ -144,6 +144,11 @@ namespace UnityEngine
         internal static bool Call(Behaviour b, string name, object value, bool withValue)
         {
             MethodInfo m = FindMethod(b.GetType(), name, withValue ? 1 : 0);
+            if (m == null && FindMethod(b.GetType(), name, 1) != null)
+            {
+                Log("[error] " + b.GetType().Name + "." + name + " needs a value and was sent none");
+                return true;
+            }
             if (m == null) return false;
             object[] args = null;
             ParameterInfo[] ps = m.GetParameters();

@@ -12,8 +12,8 @@ namespace UnityEngine
 	/// frame; heldAt: where a touch or the mouse is held down in this frame; both in GUI coordinates (origin
 	/// top-left, y down), or null. A Button or RepeatButton whose on-screen rect (inside any window or scroll
 	/// view around it) holds the tap returns true and takes the tap, so no later control gets it; a
-	/// RepeatButton is also true while heldAt lies in it. A button under heldAt becomes GUIUtility.hotControl
-	/// (its index + 1) until a frame with nothing held.
+	/// RepeatButton is also true while heldAt lies in it. The button that the touch went down on becomes
+	/// GUIUtility.hotControl (its index + 1) until a frame with nothing held.
 	/// </summary>
 	public static class GUI
 	{
@@ -142,8 +142,8 @@ namespace UnityEngine
 		static bool Press(Control c, bool repeat)
 		{
 			bool held = In(c.rect, heldAt);
-			if (held) GUIUtility.hotControl = c.index + 1;
 			if (held && Input.began) down = c.index + 1;
+			if (heldAt != null && down == c.index + 1) GUIUtility.hotControl = down;
 			// As the engine does, a release clicks only the button that the touch went down on (a lone tap has no press).
 			if (In(c.rect, tap) && (Input.downPoint == null || down == c.index + 1)) { tap = null; return true; }
 			return repeat && held;

@@ -23,7 +23,6 @@ namespace UnityEngine
         {
             public TouchPhase phase;
             public Vector2 screen, delta;
-            public GameObject target;
         }
         static readonly Queue<Frame> queue = new Queue<Frame>();
         static Frame now;
@@ -32,18 +31,16 @@ namespace UnityEngine
         // downPoint: where the touch now held or ending went down (null for a lone tap).
         internal static Vector2? tapPoint, heldPoint, downPoint;
         internal static bool began { get { return now != null && now.phase == TouchPhase.Began; } }
-        /// <summary>The world object that this frame's touch names (the host's `touch NAME`).</summary>
-        internal static GameObject touchedObject { get { return now?.target; } }
 
         public static LocationService location = new LocationService();
         public static Gyroscope gyro = new Gyroscope();
 
         static Vector2 ToScreen(Vector2 gui) { return new Vector2(gui.x, Screen.height - gui.y); }
 
-        /// <summary>A tap at a point in GUI coordinates (origin top-left), on a world object if named.</summary>
-        public static void Tap(Vector2 gui, GameObject target = null)
+        /// <summary>A tap at a point in GUI coordinates (origin top-left).</summary>
+        public static void Tap(Vector2 gui)
         {
-            queue.Enqueue(new Frame { phase = TouchPhase.Ended, screen = ToScreen(gui), target = target });
+            queue.Enqueue(new Frame { phase = TouchPhase.Ended, screen = ToScreen(gui) });
         }
         /// <summary>A touch that begins at `from`, moves to `to` over `frames` frames and ends there.</summary>
         public static void Drag(Vector2 from, Vector2 to, int frames)

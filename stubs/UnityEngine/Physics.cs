@@ -2,8 +2,8 @@
 // "theOne", or a body entering or leaving a trigger's box), a character controller that moves its
 // transform and stands on the height it was placed at, rigid bodies moved by velocity, forces, torques,
 // drag and gravity that land on the collider below them (else stay at the height they were placed at),
-// come to rest on a face and sleep, hinges that hold a body to a point, ray tests against boxes (or
-// against the object that the host's touch names), and a perspective camera. No real physics engine:
+// come to rest on a face and sleep, hinges that hold a body to a point, ray tests against boxes, and a
+// perspective camera. No real physics engine:
 // bodies do not meet one another or walls.
 using System;
 using System.Collections.Generic;
@@ -48,21 +48,12 @@ namespace UnityEngine
         internal Vector3 Max { get { Vector3 c = transform.position + center, h = Vector3.Scale(size, transform.localScale) * 0.5f; return c + h; } }
         internal bool Contains(Vector3 p) { Vector3 a = Min, b = Max; return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z; }
 
-        internal bool Named()
-        {
-            for (Transform t = Input.touchedObject ? Input.touchedObject.transform : null; t != null; t = t.parent)
-                if (t == transform) return true;
-            return false;
-        }
-
         public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
         {
             hit = new RaycastHit();
             if (!Live) return false;
             float d;
-            // A touch that names an object is on that object: the ray meets it and nothing else.
-            if (Named()) d = Vector3.Distance(ray.origin, transform.position);
-            else if (Input.touchedObject || !Physics.HitBox(ray, Min, Max, out d) || d > maxDistance) return false;
+            if (!Physics.HitBox(ray, Min, Max, out d) || d > maxDistance) return false;
             hit = new RaycastHit { collider = this, distance = d, point = ray.origin + ray.direction * d };
             return true;
         }
@@ -290,12 +281,8 @@ namespace UnityEngine
         {
             hit = new RaycastHit();
             bool any = false;
-            foreach (Collider c in Live().Where(c => !c.isTrigger).OrderBy(c => c.Named() ? 0 : 1))
-                if (c.Raycast(ray, out RaycastHit h, maxDistance) && (!any || h.distance < hit.distance || c.Named()))
-                {
-                    hit = h; any = true;
-                    if (c.Named()) break;
-                }
+            foreach (Collider c in Live().Where(c => !c.isTrigger))
+                if (c.Raycast(ray, out RaycastHit h, maxDistance) && (!any || h.distance < hit.distance)) { hit = h; any = true; }
             return any;
         }
     }

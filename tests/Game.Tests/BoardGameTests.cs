@@ -34,9 +34,9 @@ namespace Game.Tests
             s.Command("touch npc_treasure");
             End(s);
             s.Command("add Camera treasureCam active=0 localPosition=0,6,0 localRotation=90,0,0");
-            s.Command("add game_treasure pearl id=1 fcam=treasureCam localPosition=-1,0,2");
-            s.Command("add game_treasure bangle id=2 fcam=treasureCam localPosition=0,0,2");
-            s.Command("add game_treasure coral id=3 fcam=treasureCam localPosition=1,0,2 txtFile=game_treasure_coral");
+            s.Command("add game_treasure pearl id=1 fcam=treasureCam");
+            s.Command("add game_treasure bangle id=2 fcam=treasureCam");
+            s.Command("add game_treasure coral id=3 fcam=treasureCam txtFile=game_treasure_coral");
         }
 
         [Fact]
@@ -125,7 +125,7 @@ namespace Game.Tests
             Assert.True(Globals.tool_coral4 && !Globals.tool_coral1);
             Assert.Equal(money, Globals.money);
             Assert.False(GameObject.Find("coral"));
-            s.Command("add door_treasure");
+            s.Command("add door_treasure localPosition=0,0,0");
             s.Command("goto door_treasure");
             Assert.False(Globals.game_treasureOn);
             s.Command("touch pearl");
@@ -357,15 +357,15 @@ namespace Game.Tests
             Assert.Equal(3, gaochiu.state);
         }
 
-        // The wall, the book door with its eight books (tagged for its ray), the word door, the wall door and four switches.
+        // The word door and four switches (within reach), the wall, the book door with its eight books (tagged for its ray) and the wall door.
         static void BookRoom(Session s)
         {
+            s.Command("add door_word wordDoor");
+            for (int i = 0; i < 4; i++) s.Command("add obj_switch switch" + i);
             s.Command("add wall_block");
             s.Command("add door_book bookDoor");
             for (int i = 0; i < 8; i++) s.Command("add obj_book book" + i + " book_id=" + i + " tag=book");
-            s.Command("add door_word wordDoor");
             s.Command("add door_wall wallDoor");
-            for (int i = 0; i < 4; i++) s.Command("add obj_switch switch" + i);
         }
 
         [Fact]
@@ -374,6 +374,8 @@ namespace Game.Tests
             var s = NewGame();
             Globals.info_isAllowOpen = true;
             BookRoom(s);
+            Transform bookDoor = GameObject.Find("bookDoor").transform, wallDoor = GameObject.Find("wallDoor").transform;
+            Vector3 bookShut = bookDoor.position, wallShut = wallDoor.position;
             s.Command("add out_house localPosition=0,0,-10");
             s.Command("add in_house localPosition=0,0,10");
             foreach (int i in new[] { 0, 1, 4, 5 }) s.Command("touch book" + i);
@@ -383,13 +385,12 @@ namespace Game.Tests
             for (int i = 0; i < 3; i++) s.Command("touch switch" + i);
             Assert.True(Globals.info_wallDoorOpen);
             s.Command("wait 3");
-            Transform bookDoor = GameObject.Find("bookDoor").transform, wallDoor = GameObject.Find("wallDoor").transform;
-            Assert.True(bookDoor.position.x > 1 && wallDoor.position.z < 1.5f);
+            Assert.True(bookDoor.position.x > bookShut.x + 1 && wallDoor.position.z < wallShut.z - 0.5f);
             s.Command("goto out_house");
             s.Command("goto in_house");
             Assert.False(Globals.info_bookDoorOpen || Globals.info_wordDoorOpen || Globals.info_wallDoorOpen);
-            Assert.Equal(new Vector3(0, 0, 2), bookDoor.position);
-            Assert.Equal(new Vector3(0, 0, 2), wallDoor.position);
+            Assert.Equal(bookShut, bookDoor.position);
+            Assert.Equal(wallShut, wallDoor.position);
             Assert.Equal(0, obj_switch.switchCount);
             Assert.DoesNotContain(true, Globals.info_openBooks);
             NoErrors(s);

@@ -209,6 +209,29 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheGaoYardOpensWithTheMessengerAndTheInnerRoomDoorCallsTheMaster()
+        {
+            var s = NewGame();
+            s.Command("add npc_gaofu messenger targetAry=1 travelSpeed=10");
+            s.Command("touch messenger");
+            Assert.Equal(0, Frame(s));
+            Next(s);
+            Assert.Equal(1, Globals.info_event011);
+            s.Command("wait 2");
+            Assert.False(GameObject.Find("messenger") || Globals.freezeTheOne);
+            s.Command("add eastRoomC_gaoFu steward");
+            s.Command("touch steward");
+            while (Frame(s) == 0) Next(s);
+            Assert.Equal(2, Globals.info_event011);
+            Globals.game_soccer = 1; Globals.game_truthEvent = 1;   // the ball game won, the servant named
+            s.Command("add innerRoom_main master");
+            s.Command("add door_InnerRoom innerDoor targetNpc=master");
+            s.Command("goto innerDoor");
+            Assert.Equal(4, Frame(s));
+            NoErrors(s);
+        }
+
+        [Fact]
         public void TheEscortCannotBeStoppedOnHisSecondWalkAndOpensTheBookRoom()
         {
             var s = NewGame();

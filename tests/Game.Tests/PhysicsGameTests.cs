@@ -233,6 +233,11 @@ namespace Game.Tests
             for (int i = 0; i < 60; i++) { s.Frames(1); top = System.Math.Max(top, piece.position.y); }
             Assert.Equal(2.5f, top, 1);
             Assert.True(piece.position.y > -0.5f);
+            // Dragged onto the turn button, a piece is still let go (the button was not pressed).
+            Rect turn = s.Gui.First(c => c.background == "turnCK").rect;
+            s.Command(System.FormattableString.Invariant($"drag piece1 {turn.x + 1} {turn.center.y}"));
+            Assert.False(GameObject.Find("piece1").GetComponent<Rigidbody>().isKinematic);
+            Assert.Equal(0, GameObject.Find("jar").transform.eulerAngles.y, 1);
         }
 
         // The ship hold: its floor, the four box kinds and the pepper (templates the level copies), the

@@ -40,14 +40,14 @@ namespace Game.Tests
             return null;
         }
 
-        // The maid asks for red flowers, five are picked up, she sends the hero on, and the garden's
-        // puzzle is opened by talking to it.
+        // The maid asks for red flowers, five are picked up (each where the one before was, within reach),
+        // she sends the hero on, and the garden's puzzle is opened by talking to it.
         Session Garden()
         {
             var s = NewGame();
             s.Command("add garden_maid maid");
             s.Command("touch maid"); End(s);
-            for (int i = 0; i < 5; i++) { s.Command("add obj_flower f" + i); s.Command("touch f" + i); End(s); }
+            for (int i = 0; i < 5; i++) { s.Command("add obj_flower f" + i + " localPosition=-2.9,0,0"); s.Command("touch f" + i); End(s); }
             s.Command("touch maid"); End(s);
             s.Command("stick 0 1 1");
             s.Command("add gardenFlower gardenFlowers");
@@ -106,7 +106,7 @@ namespace Game.Tests
             Assert.Equal(0, Globals.count_flower);
             s.Command("add garden_maid maid");
             s.Command("touch maid"); End(s);
-            for (int i = 0; i < 4; i++) { s.Command("add obj_flower f" + i); s.Command("touch f" + i); End(s); }
+            for (int i = 0; i < 4; i++) { s.Command("add obj_flower f" + i + " localPosition=-2.9,0,0"); s.Command("touch f" + i); End(s); }
             s.Command("touch f0");
             Assert.Equal(4, Globals.count_flower);
             s.Command("touch maid");
