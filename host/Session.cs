@@ -375,8 +375,7 @@ namespace GameHost
                     // rigidbody=1, light=1, ...: the scene gives the object that component too.
                     foreach (var v in values.Where(v => v.Value == "1"))
                         if (typeof(Component).GetProperty(v.Key)?.PropertyType is Type c && c.IsSubclassOf(typeof(Component)) && !go.GetComponent(c)) go.AddComponent(c);
-                    if (t.Name.StartsWith("door") || t.Name.StartsWith("in_") || t.Name.StartsWith("out_")
-                        || ts.Any(x => x.GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
+                    if (ts.Any(x => x.GetMethod("OnTriggerEnter", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null))
                         go.GetComponent<Collider>().isTrigger = true;
                     // parent=NAME: a child at that object's origin (localPosition=... is then within it); tag=TAG.
                     if (values.TryGetValue("parent", out string parent))

@@ -11,7 +11,7 @@ public class bookRoom_gaochiu : DialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		// This character disappears for good once info_event013 is set.
 		isVisible = !Globals.info_event013;

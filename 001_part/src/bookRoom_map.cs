@@ -12,7 +12,7 @@ public class bookRoom_map : ObjDialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		// The puzzle setting game_magic_stone back to 1 while in state 0 picks the follow-up
 		// dialog. Changing state makes this fire only once.

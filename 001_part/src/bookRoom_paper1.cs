@@ -9,7 +9,7 @@ public class bookRoom_paper1 : ObjDialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		// Both paper objects set and read the same flag, so taking either one hides both.
 		if (Globals.tool_paper2) {

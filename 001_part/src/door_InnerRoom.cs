@@ -13,14 +13,14 @@ public class door_InnerRoom : TrigController
 	{
 	}
 
-	public override void  Start ()
+	public virtual void  Start ()
 	{
 		// The door starts hidden, and this runs before the base start logic.
 		SetVisible1(false);
 		base.Start();
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		base.Update();
 	}

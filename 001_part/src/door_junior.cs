@@ -9,7 +9,7 @@ public class door_junior : ObjController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		// This door opens, hidden and not solid, once info_event011 reaches 2.
 		if (Globals.info_event011 >= 2) {

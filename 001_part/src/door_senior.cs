@@ -9,7 +9,7 @@ public class door_senior : ObjController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		// This door opens only at info_event011 3, one step later than the junior door.
 		if (Globals.info_event011 >= 3) {

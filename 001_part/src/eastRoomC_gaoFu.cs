@@ -11,7 +11,7 @@ public class eastRoomC_gaoFu : DialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		// Hidden while game_truthEvent is 3 or 4.
 		if (Globals.game_truthEvent == 4 || Globals.game_truthEvent == 3) {

@@ -9,7 +9,7 @@ public class eastRoomC_maid : NpcController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		
 		// Once the ball game has been played, the maid is hidden. This code never shows her again.

@@ -13,7 +13,7 @@ public class garden_maid : DialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		// The isCrying flag makes each animation play only on a change, not restart every frame.
 		if (Globals.game_flower != 1 && !isCrying) {

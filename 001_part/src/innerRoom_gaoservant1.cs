@@ -9,7 +9,7 @@ public class innerRoom_gaoservant1 : DialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		base.Update();
 		

@@ -9,7 +9,7 @@ public class innerRoom_gaoservant4 : DialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		base.Update();
 		

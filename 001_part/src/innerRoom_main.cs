@@ -9,7 +9,7 @@ public class innerRoom_main : DialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		// Cleared every frame, so this dialog opens only through showDialog.
 		isAutoActivate = false;

@@ -9,7 +9,7 @@ public class npc_gaoChiu : DialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		base.Update();
 		

@@ -65,8 +65,8 @@ public class npc_gaoFu : DialogController {
 	}
 	
 	public override void  activate (){
-		// In states 4 and 5 the character is walking and cannot be talked to.
-		if(state == 4 || state == 5)
+		// In state 4 the character is walking and cannot be talked to.
+		if(state == 4)
 			return;
 		base.activate();
 	}

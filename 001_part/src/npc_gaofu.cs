@@ -9,7 +9,7 @@ public class npc_gaofu : DialogController
 	{
 	}
 
-	public override void  Start ()
+	public virtual void  Start ()
 	{
 		base.Start();
 		

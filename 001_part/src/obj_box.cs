@@ -11,7 +11,7 @@ public class obj_box : ObjController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		base.Update();
 	}

@@ -22,14 +22,14 @@ public class obj_flower : DialogController
 		}
 	}
 
-	public override void  Start ()
+	public virtual void  Start ()
 	{
 		base.Start();
 		// The flower does not turn to face the hero.
 		isFacing = false;
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		if (isFound) {
 			isVisible = false;

@@ -11,7 +11,7 @@ public class outer_gaoservant1 : DialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		// Hidden only while info_event011 is exactly 2.
 		if (Globals.info_event011 == 2) {

@@ -11,7 +11,7 @@ public class outer_gaoservant2 : DialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		if (Globals.info_event011 < 2) {
 			isVisible = false;

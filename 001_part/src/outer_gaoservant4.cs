@@ -11,7 +11,7 @@ public class outer_gaoservant4 : DialogController
 	{
 	}
 
-	public override void  Awake ()
+	public virtual void  Awake ()
 	{
 		// paid is stored in PlayerPrefs, apart from Globals.SaveGame.
 		if (PlayerPrefs.HasKey("gaoservant4_paid")) {
@@ -19,12 +19,12 @@ public class outer_gaoservant4 : DialogController
 		}
 	}
 
-	public override void  saveState ()
+	public virtual void  saveState ()
 	{
 		PlayerPrefs.SetInt("gaoservant4_paid", paid);
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		if (Globals.info_event011 == 2) {
 			isVisible = false;

@@ -12,7 +12,7 @@ public class tool_gold : ObjDialogController
 	{
 	}
 
-	public override void  Update ()
+	public virtual void  Update ()
 	{
 		base.Update();
 		

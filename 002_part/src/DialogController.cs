@@ -4,7 +4,6 @@ using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 using Array = UnityScript.Lang.Array;
-using UnityBuiltins = UnityScript.Lang.UnityBuiltins;
 
 /// <summary>
 /// A character who talks: NpcController plus the dialogue of ObjDialogController. The text file is
@@ -20,8 +19,6 @@ public class DialogController : NpcController
 	private int buttonHeight = (int)(50 * Globals.scrFactor.y);
 
 	public TextAsset txtFile;
-
-	public Texture2D[] objImage;
 
 	private Texture2D[] dialogFrameTex = new Texture2D[3]
 	{
@@ -48,8 +45,6 @@ public class DialogController : NpcController
 
 	protected int lastBtn = -1;
 
-	private Vector2 scrollPosition = Vector2.zero;
-
 	private Array dialogFrameAry = new Array();
 
 	private int displayCount;
@@ -62,13 +57,6 @@ public class DialogController : NpcController
 
 	protected bool tempShowDialog = true;
 
-	private Rect[] scrollRect = new Rect[3]
-	{
-		new Rect(Screen.width - 800 * Globals.scrFactor.x, (float)Screen.height - 160 * Globals.scrFactor.y - 120f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y),
-		new Rect(0f, (float)Screen.height - 200 * Globals.scrFactor.y - 120f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y),
-		new Rect((float)(Screen.width / 2) - 400 * Globals.scrFactor.x, (float)(Screen.height / 2) - 156 * Globals.scrFactor.y - 120f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y)
-	};
-
 	/// <summary>
 	/// Subclasses load the settings that saveState keeps.
 	/// </summary>
@@ -78,14 +66,6 @@ public class DialogController : NpcController
 
 	public virtual void saveState()
 	{
-	}
-
-	/// <summary>
-	/// The settings are backed up when the character is destroyed, e.g. on a scene switch.
-	/// </summary>
-	public virtual void OnDestroy()
-	{
-		saveState();
 	}
 
 	public override void Start()
@@ -160,7 +140,7 @@ public class DialogController : NpcController
 			DialogFrame dialogFrame = (DialogFrame)((!(obj is DialogFrame)) ? RuntimeServices.Coerce(obj, typeof(DialogFrame)) : obj);
 			object obj2 = dialogFrame.displayLines[displayCount];
 			string text = (string)((!(obj2 is string)) ? RuntimeServices.Coerce(obj2, typeof(string)) : obj2);
-			// "a>0>2>text" shows images 0 and 2; a speaker stands before the full-width colon
+			// The text is what follows the last '>'; a speaker stands before the full-width colon
 			// '：', and only 衛雲 is the hero (host 0), others host 1, no speaker host 2.
 			string[] array = text.Split('>');
 			string[] array2 = array[array.Length - 1].Split('：');
@@ -183,10 +163,6 @@ public class DialogController : NpcController
 			else
 			{
 				dialogHost = 2;
-			}
-			if (array.Length >= 2 && objImage != null)
-			{
-				ShowImageScroll((Array)array);
 			}
 			displayTotal = dialogFrame.displayLines.length;
 			GUI.skin.box.normal.background = dialogFrameTex[dialogHost];
@@ -313,29 +289,6 @@ public class DialogController : NpcController
 			Globals.lockWindow = false;
 			Globals.freezeTheOne = false;
 			OnCloseDialog();
-		}
-	}
-
-	public virtual void ShowImageScroll(Array shortAry)
-	{
-		int num = 0;
-		string text = null;
-		scrollPosition = GUI.BeginScrollView(scrollRect[dialogHost], scrollPosition, new Rect(0f, 0f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y), new GUIStyle(), new GUIStyle());
-		for (var i = 1; i < shortAry.length - 1; i++)
-		{
-			object current = shortAry[i];
-			text = (string)((!(current is string)) ? RuntimeServices.Coerce(current, typeof(string)) : current);
-			GUI.Box(new Rect(100 * num * Globals.scrFactor.x, 5f, 92 * Globals.scrFactor.x, 92 * Globals.scrFactor.y), objImage[UnityBuiltins.parseInt(text)], Globals.mySkin.box);
-			num++;
-		}
-		GUI.EndScrollView();
-	}
-
-	public virtual void SetDialogImage(Texture2D tex)
-	{
-		if (objImage != null)
-		{
-			objImage[0] = tex;
 		}
 	}
 }

@@ -25,7 +25,6 @@ namespace UnityEngine
         /// <summary>The host builds scene i's objects (LoadLevel and LoadLevelAdditive).</summary>
         public static Action<int> SceneBuilder;
         public static string ResourcesDir = Path.Combine(AppContext.BaseDirectory, "Resources");
-        public static int frameCount;
         public static readonly float frameTime = 1f / 30f;
 
         public static void Log(string line) { LogSink?.Invoke(line); }
@@ -35,7 +34,7 @@ namespace UnityEngine
         public static void Reset()
         {
             objects.Clear(); routines.Clear(); timers.Clear(); doomed.Clear(); pendingLoads.Clear();
-            Time.time = Time.levelStart = 0; frameCount = 0;
+            Time.time = Time.levelStart = 0;
             Application.loadedLevel = 0;
             Input.Clear();
         }
@@ -44,7 +43,6 @@ namespace UnityEngine
         // then the destroys and scene loads asked for in it.
         public static void Step()
         {
-            frameCount++;
             Time.time += frameTime;
             Input.BeginFrame();
             Each(b => { if (!b.started) { b.started = true; Call(b, "Start", null, false); } }, true);
@@ -195,7 +193,6 @@ namespace UnityEngine
             return r.handle;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner) { routines.RemoveAll(r => r.owner == owner); }
 
         static void RunRoutines()
         {
@@ -248,10 +245,6 @@ namespace UnityEngine
         {
             timers.RemoveAll(t => t.owner == owner && (method == null || t.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return timers.Any(t => t.owner == owner && t.method == method);
-        }
 
         static void RunTimers()
         {
@@ -272,7 +265,6 @@ namespace UnityEngine
         public static float deltaTime { get { return Engine.frameTime; } }
         public static float fixedDeltaTime { get { return Engine.frameTime; } }
         public static float timeSinceLevelLoad { get { return time - levelStart; } }
-        public static int frameCount { get { return Engine.frameCount; } }
     }
 
     public static class Screen
@@ -290,7 +282,6 @@ namespace UnityEngine
         public static void LoadLevel(int index) { Engine.LoadLevel(index, false); }
         public static void LoadLevelAdditive(int index) { Engine.LoadLevel(index, true); }
         public static void OpenURL(string url) { Engine.Log("[url] " + url); }
-        public static void Quit() { Engine.Log("[quit]"); }
     }
 
     public static class Debug
@@ -343,7 +334,6 @@ namespace UnityEngine
         }
         public static bool HasKey(string key) { return Store.ContainsKey(key); }
         public static void DeleteKey(string key) { if (Store.Remove(key)) Save(); }
-        public static void DeleteAll() { Store.Clear(); Save(); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
         {

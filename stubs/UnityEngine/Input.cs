@@ -10,9 +10,7 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; internal set; }
         public Vector2 position { get; internal set; }
-        public Vector2 deltaPosition { get; internal set; }
         public TouchPhase phase { get; internal set; }
         public int tapCount { get; internal set; }
     }
@@ -22,7 +20,7 @@ namespace UnityEngine
         class Frame
         {
             public TouchPhase phase;
-            public Vector2 screen, delta;
+            public Vector2 screen;
         }
         static readonly Queue<Frame> queue = new Queue<Frame>();
         static Frame now;
@@ -47,7 +45,7 @@ namespace UnityEngine
         {
             Vector2 a = ToScreen(from), b = ToScreen(to), step = (b - a) / frames;
             queue.Enqueue(new Frame { phase = TouchPhase.Began, screen = a });
-            for (int i = 1; i <= frames; i++) queue.Enqueue(new Frame { phase = TouchPhase.Moved, screen = a + step * i, delta = step });
+            for (int i = 1; i <= frames; i++) queue.Enqueue(new Frame { phase = TouchPhase.Moved, screen = a + step * i });
             queue.Enqueue(new Frame { phase = TouchPhase.Ended, screen = b });
         }
         public static bool Pending { get { return queue.Count > 0; } }
@@ -67,7 +65,7 @@ namespace UnityEngine
         public static Touch[] touches { get { return now == null ? new Touch[0] : new[] { GetTouch(0) }; } }
         public static Touch GetTouch(int i)
         {
-            return new Touch { fingerId = 0, position = now.screen, deltaPosition = now.delta, phase = now.phase, tapCount = 1 };
+            return new Touch { position = now.screen, phase = now.phase, tapCount = 1 };
         }
         public static Vector3 mousePosition { get { return lastMouse; } }
         public static bool GetMouseButton(int button) { return button == 0 && now != null && now.phase != TouchPhase.Ended; }

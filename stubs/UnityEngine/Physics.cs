@@ -24,7 +24,6 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Collider collider { get; internal set; }
-        public Vector3 relativeVelocity { get; internal set; }
     }
 
     public class ControllerColliderHit
@@ -108,7 +107,6 @@ namespace UnityEngine
         public void AddTorque(Vector3 t) { angularVelocity += t / (mass * Size.sqrMagnitude / 18) * Time.fixedDeltaTime; sleeping = false; }
         public void AddRelativeTorque(Vector3 t) { AddTorque(transform.TransformDirection(t)); }
         public void Sleep() { sleeping = true; velocity = angularVelocity = Vector3.zero; }
-        public void WakeUp() { sleeping = false; }
         public bool IsSleeping() { return sleeping; }
 
         Vector3 Size { get { Collider own = GetComponent<Collider>(); return Vector3.Scale(own ? own.size : Vector3.one, transform.localScale); } }
@@ -149,8 +147,8 @@ namespace UnityEngine
                 if (!grounded && below)
                 {
                     // Both the body and what it lands on hear of it, as in the engine.
-                    gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = below.gameObject, collider = below, relativeVelocity = velocity }, SendMessageOptions.DontRequireReceiver);
-                    below.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = gameObject, collider = GetComponent<Collider>(), relativeVelocity = velocity }, SendMessageOptions.DontRequireReceiver);
+                    gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = below.gameObject, collider = below }, SendMessageOptions.DontRequireReceiver);
+                    below.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = gameObject, collider = GetComponent<Collider>() }, SendMessageOptions.DontRequireReceiver);
                 }
                 grounded = true;
                 on = below;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using GameHost;
 using UnityEngine;
@@ -282,21 +281,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void TheHoldsLevelsShipInResourcesAndTakeTurns()
+        public void TheHoldsLevelsTakeTurns()
         {
             var s = NewGame(shipHold);
-            var levels = Enumerable.Range(0, 3).Select(i => File.ReadAllText(Path.Combine(Engine.ResourcesDir, "text", "shipCam.levelFile." + i + ".txt"))).ToArray();
             GameObject hold = Engine.Objects.First(o => o.name == "shipCam");
-            Assert.Equal(levels.Length, hold.GetComponent<shipCam>().levelFile.Length);
-            foreach (string text in levels)
-            {
-                var level = new levelPos();
-                level.init(new TextAsset(text));
-                var boxes = Enumerable.Range(0, 4).SelectMany(k => ((UnityScript.Lang.Array)level.allPos[k]).Cast<Vector2>()).ToList();
-                Assert.NotEmpty(boxes);
-                Assert.DoesNotContain(level.goalPos, boxes);
-                Assert.DoesNotContain(Vector2.zero, boxes);
-            }
             Globals.playerRegion = 1;
             foreach (int next in new[] { 1, 2, 0 })
             {

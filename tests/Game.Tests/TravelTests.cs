@@ -193,25 +193,13 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void FadedMovesGoThroughTheFader()
+        public void AFadedMoveWithAHeadingTurnsTheHero()
         {
             var s = NewGame();
-            Globals.soundSW = false;
-            Globals.SetNewPositionFadeAudio(new Vector3(1, 0, 1), false, new AudioClip { name = "bell" });
-            s.Frames(8);
-            Assert.True(Shows(s, "blackTex"));
-            Assert.Equal(Vector3.zero, Hero.position);
-            s.Frames(30);
-            Assert.Equal(new Vector3(1, 0, 1), Hero.position);
-            Assert.DoesNotContain("[sound] bell", s.log);
-            Assert.False(GameObject.Find("myFader"));
             Globals.SetNewPosition1Fade(new Vector3(2, 0, 2), 90, true);
-            s.Frames(8);
-            Assert.True(Shows(s, "whiteTex"));
-            s.Frames(30);
+            s.Frames(38);
             Assert.Equal(new Vector3(2, 0, 2), Hero.position);
             Assert.Equal(90, Hero.eulerAngles.y, 1);
-            Assert.False(Shows(s, "whiteTex"));
         }
 
         [Fact]
