@@ -324,11 +324,10 @@ namespace GameHost
                 }
                 case "touch":
                 {
-                    GameObject go = GameObject.Find(w[1]);
-                    if (!go) { Echo?.Invoke("no object " + w[1]); return true; }
-                    Camera cam = Camera.main;
-                    Vector3 p = cam ? cam.WorldToScreenPoint(go.transform.position) : new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
-                    Input.Tap(new Vector2(p.x, Screen.height - p.y));
+                    int i = 1;
+                    Vector2? p = Point(w, ref i);
+                    if (p == null) { Echo?.Invoke("no object " + w[1] + " in sight"); return true; }
+                    Input.Tap(p.Value);
                     Settle();
                     break;
                 }

@@ -124,14 +124,15 @@ namespace UnityEngine
         }
 
         // The method of that name on the script's run-time type (its own first, as the engine finds
-        // it), taking `args` parameters; a message with a value also reaches one that takes none.
+        // it), taking `args` parameters, else the one taking the other count (a message with a value also
+        // reaches one that takes none; one without a value finds one that needs it, which Call refuses).
         internal static MethodInfo FindMethod(Type type, string name, int args)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
                 MethodInfo[] ms = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(m => m.Name == name && m.GetParameters().Length <= 1).ToArray();
-                MethodInfo best = ms.FirstOrDefault(m => m.GetParameters().Length == args) ?? (args == 1 ? ms.FirstOrDefault() : null);
+                MethodInfo best = ms.FirstOrDefault(m => m.GetParameters().Length == args) ?? ms.FirstOrDefault();
                 if (best != null) return best;
             }
             return null;
@@ -142,14 +143,14 @@ namespace UnityEngine
         internal static bool Call(Behaviour b, string name, object value, bool withValue)
         {
             MethodInfo m = FindMethod(b.GetType(), name, withValue ? 1 : 0);
-            if (m == null && FindMethod(b.GetType(), name, 1) != null)
+            if (m == null) return false;
+            object[] args = null;
+            ParameterInfo[] ps = m.GetParameters();
+            if (ps.Length == 1 && !withValue)
             {
                 Log("[error] " + b.GetType().Name + "." + name + " needs a value and was sent none");
                 return true;
             }
-            if (m == null) return false;
-            object[] args = null;
-            ParameterInfo[] ps = m.GetParameters();
             if (ps.Length == 1)
             {
                 object v = value;
@@ -192,7 +193,6 @@ namespace UnityEngine
             if (!r.handle.done) routines.Add(r);
             return r.handle;
         }
-
 
         static void RunRoutines()
         {

@@ -3,8 +3,7 @@
 // transform and stands on the height it was placed at, rigid bodies moved by velocity, forces, torques,
 // drag and gravity that land on the collider below them (else stay at the height they were placed at),
 // come to rest on a face and sleep, hinges that hold a body to a point, ray tests against boxes, and a
-// perspective camera. No real physics engine:
-// bodies do not meet one another or walls.
+// perspective camera. No real physics engine: bodies do not meet one another or walls.
 using System;
 using System.Collections.Generic;
 using System.Linq;
