@@ -82,7 +82,7 @@ public class myCoralPiece : MonoBehaviour
 					transform.localPosition = lp;
 					if(Vector3.Distance(transform.localPosition, myHitPos) < matchDist){
 						// Solving sets game_coral to 1, so Update returns early from then on and
-						// FixedUpdate keeps the piece shown but locked.
+						// LateUpdate keeps the piece shown but locked.
 						locked = true;
 						Globals.game_coral = 1;
 						Globals.tool_coral4 = false;
@@ -109,7 +109,7 @@ public class myCoralPiece : MonoBehaviour
 		}
 	}
 	
-	public virtual void  FixedUpdate (){ 
+	public virtual void  LateUpdate (){ 
 		// Touch input runs for any nonzero game_coral, unlike the mouse path, which needs 3.
 		if(Globals.game_coral == 0)
 			return;
@@ -139,11 +139,11 @@ public class myCoralPiece : MonoBehaviour
 						lp = transform.localPosition;
 						lp.y = lp.y + pos.x/1000;
 						transform.localPosition = lp;
-						// Unlike the mouse path, a touch solve does not call SaveGame here.
 						if(Vector3.Distance(transform.localPosition, myHitPos) < matchDist){
 							locked = true;
 							Globals.game_coral = 1;
 							Globals.tool_coral4 = false;
+							Globals.SaveGame();
 							if(Globals.soundSW)
 								if(npcSnd && audio)
 									audio.PlayOneShot(npcSnd);

@@ -121,7 +121,7 @@ public class myMagicStone : MonoBehaviour
 		mainCamera.enabled = false;
 	}
 
-	public virtual void  FixedUpdate ()
+	public virtual void  LateUpdate ()
 	{
 		if (Globals.game_magic_stone != 2) {
 			return;

@@ -67,7 +67,7 @@ public class npc_sodier5_Dialog : DialogController {
 	public override void OnCloseDialog(){
 		
 		//after dlg we need reset player's position , "state" control is covering the acitvate for haven't update this "country wide update" shared by all dialogs.---!!!
-		if(state != 3 && state != 5)			
+		if(state != 3 && state != 5 && state != 6 && state != 7)			
 			hero.transform.position = new Vector3(-12.5f, 1.24f, 0.4178515f);
 		
 		//plz wear hat
@@ -113,8 +113,10 @@ public class npc_sodier5_Dialog : DialogController {
 			
 		}
 		//rejected or no money--- let go anyway
-		else if(state == 6 || state == 7)
+		else if(state == 6 || state == 7){
 			paid = 0;
+			Globals.SwitchScene2(Globals.s_CityIn);
+		}
 			
 
 		

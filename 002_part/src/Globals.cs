@@ -400,7 +400,7 @@ public class Globals : UnityEngine.MonoBehaviour
         // Only ids 1 to maxSceneID are accepted. Anything else returns -1, and no state is
         // changed.
         if(sceneID<1 || sceneID>maxSceneID) return -1;
-        showCut=sceneID;
+        showCut=sceneID!=Globals.s_End?sceneID:Globals.s_Init;
         myPos=location;
         posChange=true;
         // Position is applied on arrival but rotation is not, so the player keeps the current
@@ -429,7 +429,7 @@ public class Globals : UnityEngine.MonoBehaviour
     public static int SwitchScene1(int sceneID, UnityEngine.Vector3 location, float yr)
     {
         if(sceneID<1 || sceneID>maxSceneID) return -1;
-        showCut=sceneID;
+        showCut=sceneID!=Globals.s_End?sceneID:Globals.s_Init;
         myPos=location;
         myYRot=yr;
         posChange=true;
@@ -508,8 +508,8 @@ public class Globals : UnityEngine.MonoBehaviour
     {
         // Only integer halves of the id select a texture. For example, ids 2 and 3 both use slot
         // 1, 8 uses slot 4, and 0 and 1 use slot 0. Because the array has five slots, only ids 0
-        // through 9 map into it. SwitchScene2 sends the end scene through as s_Init for this
-        // reason.
+        // through 9 map into it. The SwitchScene methods send the end scene through as s_Init for
+        // this reason.
         UnityEngine.Texture2D tex=cutScene[(int)(id/2)];
         DBG("Showcut:"+id);
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0,0,UnityEngine.Screen.width,UnityEngine.Screen.height),tex,UnityEngine.ScaleMode.StretchToFill,true);
@@ -759,6 +759,8 @@ public class Globals : UnityEngine.MonoBehaviour
         PlayerPrefsX.SetBool("info_bookDoorOpen",info_bookDoorOpen);
         PlayerPrefsX.SetBool("info_wordDoorOpen",info_wordDoorOpen);
         PlayerPrefsX.SetBool("info_wallDoorOpen",info_wallDoorOpen);    
+        UnityEngine.PlayerPrefs.SetInt("info_shihAnswer",info_shihAnswer);
+        UnityEngine.PlayerPrefs.SetInt("info_gaochiuAnswer",info_gaochiuAnswer);
         PlayerPrefsX.SetBool("info_gaochiuFristTime",info_gaochiuFristTime);
         PlayerPrefsX.SetBool("info_gaoPassFailed",info_gaoPassFailed);
         // The tool text index array is saved, while the book arrays above are rebuilt on every

@@ -166,8 +166,8 @@ public class NpcController : Globals {
         // The hero turns at a fifth of the speed, 36 degrees per second.
         float maxRotation = (((0.2f * rotateSpeed) * Time.deltaTime));
         float clampedAngle = (Mathf.Clamp(angle, -maxRotation, maxRotation));
-        // Clamped turns below 0.01 degrees, negative ones included, are not applied and return 0.
-        if (!(clampedAngle >= 0.01f)) return 0;
+        // Clamped turns below 0.01 degrees either way are not applied and return 0.
+        if (!(Mathf.Abs(clampedAngle) >= 0.01f)) return 0;
         heroTransform.Rotate(0, clampedAngle, 0);
         return angle;
     }

@@ -69,7 +69,7 @@ public class ObjController : Globals {
         // With the default speed this is 0.2 × 180 = 36 degrees per second.
         float maxRotation = ((0.2f * rotateSpeed)) * Time.deltaTime;
         float clampedAngle = (Mathf.Clamp(angle, -maxRotation, maxRotation));
-        if (!(clampedAngle >= 0.01f)) return 0;
+        if (!(Mathf.Abs(clampedAngle) >= 0.01f)) return 0;
         heroTransform.Rotate(0, clampedAngle, 0);
         return angle;
     }

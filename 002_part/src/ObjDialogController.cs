@@ -163,6 +163,7 @@ public class ObjDialogController : ObjController
 				isShowDialog = false;
 				Globals.onDialog = false;
 				Globals.lockWindow = false;
+				Globals.freezeTheOne = false;
 				return;
 			}
 			object obj = dialogFrameAry[state];

@@ -16,6 +16,10 @@ public class RealtimeSunlight : MonoBehaviour {
 	public static bool initOK = false;
 	private bool dayNow = true;
 
+	public virtual void Awake (){
+		initOK = false;
+	}
+
 	public virtual void FixedUpdate (){
 		var cHour = Globals.cHour;
 		var cMinute = Globals.cMinute;

@@ -205,6 +205,7 @@ public class TrigDialogController : TrigController {
 			isShowDialog = false;
 			Globals.onDialog=false;
 			Globals.lockWindow=false;
+			Globals.freezeTheOne = false;
 		}
 		
 		} // end if isShowDialog

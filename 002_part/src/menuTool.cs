@@ -367,7 +367,7 @@ public class menuTool : MonoBehaviour
 		startDrag = true;
 		else if(Input.GetMouseButtonUp(0) || (Input.touches.Length > 0 && Input.touches[0].phase == TouchPhase.Ended))
 		startDrag = false;
-		else if(Input.GetMouseButton(0) || (Input.touches.Length > 0 && Input.touches[0].phase == TouchPhase.Moved) )
+		else if(startDrag && (Input.GetMouseButton(0) || (Input.touches.Length > 0 && Input.touches[0].phase == TouchPhase.Moved)) )
 		scrollPosition.x += -fingerPos.x + lastPos.x;
 		// lastPos is updated on every frame the pointer is inside the rectangle, so the first move
 		// after a press starts from a fresh position.

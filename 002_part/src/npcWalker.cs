@@ -42,7 +42,7 @@ public class npcWalker : NpcController {
 	public override void OnReachWayPoint(int ptn) {
 		// With stopProb 0.5, about half the waypoints end in a pause. 0 never pauses, and 1 always
 		// does.
-		if (UnityEngine.Random.Range(0f, 1f) < stopProb) {
+		if (walkRandomly && UnityEngine.Random.Range(0f, 1f) < stopProb) {
 			isMoving = false;
 			if (idleAnim != null) animation.CrossFade(idleAnim);
 			}

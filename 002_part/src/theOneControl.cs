@@ -89,8 +89,8 @@ public class theOneControl : MonoBehaviour {
 		
 		
 	public virtual void OnEndGame() {
-		moveJoystick.Disable();
-		tiltJoystick.Disable();
+		if (moveJoystick != null) moveJoystick.Disable();
+		if (tiltJoystick != null) tiltJoystick.Disable();
 		if (gyro != null) gyro.enabled = false;
 		enabled = false;
 		}
@@ -225,7 +225,7 @@ public class theOneControl : MonoBehaviour {
 			// 0.033 and forwardSpeed 16, the step is 0.53, capped to 0.43.
 			if (vector.z >= 0.44) vector.z = 0.43F;
 			
-			if (Gravity) vector += Physics.gravity;
+			if (Gravity) vector += Physics.gravity * Time.deltaTime;
 
 			// The step is built in local space and turned to world space before Move.
 			character.Move(this.transform.TransformDirection(vector));

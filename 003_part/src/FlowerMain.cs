@@ -162,7 +162,7 @@ public class FlowerMain : MonoBehaviour
 
 			else if (finger.phase == TouchPhase.Moved || finger.phase == TouchPhase.Stationary) {
 				
-			} else if (finger.phase == TouchPhase.Ended) {
+			} else if (finger.phase == TouchPhase.Ended || finger.phase == TouchPhase.Canceled) {
 				isDown = false;
 				onClickUp((int)fPosition.x,(int)fPosition.y);
 			}

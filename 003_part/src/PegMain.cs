@@ -515,7 +515,7 @@ public class PegMain : MonoBehaviour
 				}else if(touch.phase == TouchPhase.Moved){
 					isMove = true;
 					onClickMove((int)position.x, (int)position.y);
-				}else if(touch.phase == TouchPhase.Ended){
+				}else if(touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled){
 					onClickUp((int)position.x, (int)position.y);
 					isDown = false;
 					isMove = false;

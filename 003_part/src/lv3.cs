@@ -78,7 +78,7 @@ int stageCarsNum;
     ipad2x = (Screen.width>1280) ? 2 : 1;
 
     btnStyle.font=Globals.mySkin.font;
-    stage = Random.Range(0,4) % 5;
+    stage = Random.Range(0,5) % 5;
 
     stageClear = false;
 
@@ -159,7 +159,7 @@ int stageCarsNum;
     }
     // ipad 2x binary
 
-    Rect rct = new Rect(Screen.width/2-300*ipad2x,Screen.height/2-300*ipad2x,600*ipad2x,600*ipad2x);
+    Rect rct = new Rect(Screen.width/2-300*ipad2x+POS[0][0]*ipad2x,Screen.height/2-300*ipad2x+POS[0][1]*ipad2x,600*ipad2x,600*ipad2x);
 
     if ( rct.Contains(_touchPos) ){
 
@@ -199,8 +199,8 @@ int stageCarsNum;
         if ( tmp_x>=0 && tmp_x<6 && tmp_y>=0 && tmp_y<6 ){
           // The offset is measured from the last accepted cell, so the car follows the finger one
           // step at a time.
-          int offsetX = tmp_x - tap_x;
-          int offsetY = tmp_y - tap_y;
+          int offsetX = Mathf.Clamp(tmp_x - tap_x, -1, 1);
+          int offsetY = Mathf.Clamp(tmp_y - tap_y, -1, 1);
           // The move is tried on a copy so a blocked or out-of-board position never reaches
           // stageCars.
           Car mvcar = new Car(stageCars[selectId].id,stageCars[selectId].x,stageCars[selectId].y);
@@ -242,8 +242,8 @@ int stageCarsNum;
               detailMouse = 2;//for playing sound
               stageCars[selectId].x = mvcar.x;
               stageCars[selectId].y = mvcar.y;
-              tap_x = tmp_x;
-              tap_y = tmp_y;
+              tap_x += offsetX;
+              tap_y += offsetY;
             }
             else {
               // Once blocked, the rest of this drag is ignored until the next press.

@@ -317,8 +317,11 @@ namespace Game.Tests
             Vector2 at = Seen(GameObject.Find("coral0").transform.position);
             Drag(s, at, at + new Vector2(900, 250));
             Assert.Equal(1, Globals.game_coral);
+            Assert.Equal(1, PlayerPrefs.GetInt("game_coral"));   // saved at once
             s.Command("touch gaochiu");
             s.Command("tap " + Control(s, "對"));
+            Globals.SaveGame();
+            Assert.Equal(1, PlayerPrefs.GetInt("info_gaochiuAnswer"));   // the answer is kept in a save
             foreach (int state in new[] { 3, 5, 6 })
             {
                 s.Command("touch gaochiu");

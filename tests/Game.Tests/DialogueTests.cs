@@ -23,9 +23,10 @@ namespace Game.Tests
         {
             var s = NewGame();
             s.Command("add npc_walk");
-            s.Command("add npc_painter4_Dialog painter");
+            s.Command("add npc_painter4_Dialog painter localPosition=-2.1,0,2.1");
             s.Command("touch painter");
             Assert.True(Shows(s, "    畫師") && Shows(s, "ui_say3") && Shows(s, "ui_cont"));
+            Assert.InRange(GameObject.Find("theOne").transform.eulerAngles.y, 300, 359.9f);   // turned left, to the painter
             Assert.True(Globals.onDialog && Globals.freezeTheOne);
             s.Command("tap " + Control(s, "ui_cont"));
             Assert.True(Shows(s, "ui_say2") && Shows(s, "ui_end"));
@@ -43,9 +44,10 @@ namespace Game.Tests
         public void J8_ExamineObjectsAndPickUpItems()
         {
             var s = NewGame();
-            s.Command("add obj_mirror");
+            s.Command("add obj_mirror localPosition=-2.1,0,2.1");
             s.Command("touch obj_mirror");
             Assert.True(Shows(s, "ui_say4"));
+            Assert.InRange(GameObject.Find("theOne").transform.eulerAngles.y, 300, 359.9f);
             Next(s);
             s.Command("add tool_drawing");
             s.Command("touch tool_drawing");
@@ -117,12 +119,6 @@ namespace Game.Tests
             Next(s);
             Assert.True(Globals.info_gateNeedPass && Globals.info_gateNeedCause);
             Globals.info_cinnamonDemand = true;
-            Globals.money = 5000;
-            Talk(s, "gate");
-            s.Command("tap " + Control(s, "付一萬文"));
-            Talk(s, "gate");
-            Assert.Equal(6, Frame(s));
-            Next(s);
             Globals.money = 12000;
             Talk(s, "gate");
             Assert.Equal(5, Frame(s));
@@ -139,12 +135,20 @@ namespace Game.Tests
             Assert.Equal(5, Globals.currentSceneIdx);
             Assert.False(Globals.tool_pass);
 
+            // without the money, the gate lets the hero through all the same
             s = Run();
             s.Command("tap " + Control(s, "newgameMenuBtn"));
             Globals.dress = 3; Globals.tool_pass = Globals.info_cinnamonDemand = true;
+            Globals.money = 5000;
             s.Command("add npc_sodier5_Dialog gate");
             Talk(s, "gate");
             Assert.Equal(5, Frame(s));
+            s.Command("tap " + Control(s, "付一萬文"));
+            Talk(s, "gate");
+            Assert.Equal(6, Frame(s));
+            Next(s);
+            Assert.Equal(5, Globals.currentSceneIdx);
+            Assert.Equal(5000, Globals.money);
             NoErrors(s);
         }
 
@@ -224,6 +228,12 @@ namespace Game.Tests
             while (Frame(s) == 0) Next(s);
             Assert.Equal(2, Globals.info_event011);
             Globals.game_soccer = 1; Globals.game_truthEvent = 1;   // the ball game won, the servant named
+            s.Command("add npc_gaoChiu gaochiu");
+            Talk(s, "gaochiu");
+            Next(s);
+            Talk(s, "gaochiu");
+            Assert.Equal(1, Frame(s));
+            Next(s);
             s.Command("add innerRoom_main master");
             s.Command("add door_InnerRoom innerDoor targetNpc=master");
             s.Command("goto innerDoor");

@@ -195,7 +195,8 @@ namespace Game.Tests
         }
         static bool Across(int id) { return id < 3; }
         static IEnumerable<int> Cells(int[] car) { return Enumerable.Range(0, car[0] == 2 || car[0] == 4 ? 3 : 2).Select(j => Across(car[0]) ? (car[1] + j) + car[2] * 6 : car[1] + (car[2] + j) * 6); }
-        static void Slide(Session s, int x, int y, int dx, int dy) { Drag(s, 262 + 100 * x, 134 + 100 * y, 262 + 100 * (x + dx), 134 + 100 * (y + dy)); }
+        // Held near the lower right corner of the cell's picture.
+        static void Slide(Session s, int x, int y, int dx, int dy) { Drag(s, 322 + 100 * x, 194 + 100 * y, 322 + 100 * (x + dx), 194 + 100 * (y + dy)); }
 
         // The fewest slides (x, y, dx, dy) that bring car 0 to the exit, tried as a player would.
         static List<int[]> Solve(int[][] start)

@@ -99,6 +99,9 @@ namespace Game.Tests
             Assert.Equal("[anim] walk", s.log.Last());
             s.Command("frames 10");
             Assert.NotEqual(stopped, walker.transform.position);
+            s.Command("add npcWalker steady targetAry=wp0,wp1 moveLoop=1 isMoving=1 stopProb=1 localPosition=2,0,6");   // walkRandomly off: never pauses
+            s.Command("wait 3");
+            Assert.True(GameObject.Find("steady").GetComponent<npcWalker>().isMoving);
         }
     }
 }
