@@ -640,7 +640,7 @@ public class menuTool : MonoBehaviour
 		scrollPosition = new Vector2(scrollPosition.x + 30 *scrFactor.x,0);
 		
 		//UseTool button的显示和功能
-		if(useBtnSW > 0)
+		if(useBtnSW > 0 && selectedTool >= 0 && tools[selectedTool])
 		{
 			// useBtnSW picks the texture: 1 is the use texture, 2 is the off texture. Index
 			// useBtnSW-1 must exist in useToolBtn.

@@ -421,7 +421,8 @@ public class FlowerMain : MonoBehaviour
 		if(isAllCorrect)
 		{
 			// The 2 second delay leaves the finished board on screen before WinGame hides it by
-			// setting GAME_EXIT.
+			// setting GAME_EXIT; GAME_OVER takes no taps meanwhile.
+			STATE = GAME_OVER;
 			Invoke("WinGame",2.0f);
 		}
 			

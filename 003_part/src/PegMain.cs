@@ -225,6 +225,7 @@ public class PegMain : MonoBehaviour
 			//1，初始化常量
 			pegQuestion = new PegQuestion ();
 			//4,初始化变量
+			selectIndex = -1;
 			int index = PlayerPrefs.GetInt ("PegIndex");
 			if (index == pegQuestion.getCount ()) {
 				index = 0;

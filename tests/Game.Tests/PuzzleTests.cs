@@ -159,10 +159,15 @@ namespace Game.Tests
             Assert.Equal(5, Pegs(s));
             Assert.DoesNotContain(s.Gui, c => c.background == "chessView" && c.rect.x > 500 && c.rect.x < 570 && c.rect.y < 330 && c.rect.y > 300);
             Jump(s, 3, 3, 5, 3);
+            Jump(s, 2, 2, 2, 2);                        // a peg picked as the lost board closes
             s.Command("wait 2.5");
             Assert.Contains("棋局輸了", Said(s));
             End(s);
             Assert.Equal(9000, Globals.money);
+            s.Command("touch sodier8");
+            s.Command("tap " + Control(s, "下棋"));
+            Jump(s, 0, 2, 0, 2);                        // the next board's first tap, on a hole
+            Assert.Equal(9, Pegs(s));
         }
 
         [Fact]

@@ -115,6 +115,14 @@ namespace Game.Tests
             Use(s, 24);
             Assert.Equal(3, Globals.game_magic_stone);
             Assert.False(Globals.inToolmenu);
+            // picked, then taken by the map puzzle: no use button is left for it
+            s.Command("tap " + Control(s, "swToolOffBtn"));
+            s.Command("tap " + Control(s, "toolIcon224"));
+            Assert.True(Shows(s, "useToolBtn0"));
+            s.Command("tap " + Control(s, "closeBtn"));
+            Globals.tool_mapStone = false;
+            s.Command("tap " + Control(s, "swToolOffBtn"));
+            Assert.False(Shows(s, "useToolBtn0"));
         }
 
         [Fact]
