@@ -4,23 +4,21 @@ using UnityEngine;
 public class door_hotel : TrigDialogController {
 override
 	public void activate () {
-	bool isTrue = true;
 	
 	// Outside region 2 the dialog offers entry; inside, it appears only while the check is told of
 	// but unpaid.
 	if (Globals.playerRegion!=2 ) {
 		showDialog();			
-	}else if (Globals.info_literInformTellAboutChang==isTrue && !Globals.info_literCheckPaid ){
+	}else if (Globals.info_literInformTellAboutChang && !Globals.info_literCheckPaid ){
 		showDialog();			
 	}
 }
 override
 	public void OnShowDialog () {
-	bool isTrue = true;
 	// Must use the same conditions as activate, so that state matches the dialog that was shown.
 	if (Globals.playerRegion!=2 ) {
 		state=0;			
-	}else if (Globals.info_literInformTellAboutChang==isTrue && !Globals.info_literCheckPaid ){
+	}else if (Globals.info_literInformTellAboutChang && !Globals.info_literCheckPaid ){
 		state=1;			
 	}
 }

@@ -29,8 +29,7 @@ public class eastRoomC_gaoFu : DialogController
 	{
 		// Truth values other than -1, 0, 1 and 2 keep the previous state. The magic-stone check
 		// below overrides the result, and info_event010 overrides that.
-		int expr_10 = Globals.game_truthEvent;
-		switch (expr_10) {
+		switch (Globals.game_truthEvent) {
 			case 0:
 				if (Globals.game_soccer != 1) {
 					if (!again) {
@@ -72,8 +71,7 @@ public class eastRoomC_gaoFu : DialogController
 
 	public override void  OnCloseDialog ()
 	{
-		int expr_10 = state;
-		switch (expr_10) {
+		switch (state) {
 			case 0:
 				again = true;
 				Globals.info_event011 = 2;

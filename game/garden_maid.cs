@@ -51,8 +51,7 @@ public class garden_maid : DialogController
 
 	public override void  OnCloseDialog ()
 	{
-		int expr_10 = state;
-		switch (expr_10) {
+		switch (state) {
 			case 0:
 				Globals.game_flower = 3;
 				break;

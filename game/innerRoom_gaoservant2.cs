@@ -42,8 +42,7 @@ public class innerRoom_gaoservant2 : DialogController
 
 	public override void  OnCloseDialog ()
 	{
-		int expr_10 = state;
-		switch (expr_10) {
+		switch (state) {
 			case 1:
 				// Only button 0 moves game_truthEvent to 2.
 				if (lastBtn == 0) {

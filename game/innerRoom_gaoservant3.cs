@@ -40,8 +40,7 @@ public class innerRoom_gaoservant3 : DialogController
 
 	public override void  OnCloseDialog ()
 	{
-		int expr_10 = state;
-		switch (expr_10) {
+		switch (state) {
 			case 1:
 				// Unlike the other servants, button 0 here sets game_truthEvent to 1, not 2.
 				if (lastBtn == 0) {

@@ -48,8 +48,7 @@ public class innerRoom_gaoservant4 : DialogController
 
 	public override void  OnCloseDialog ()
 	{
-		int expr_10 = state;
-		switch (expr_10) {
+		switch (state) {
 			case 1:
 				if (lastBtn == 0) {
 					Globals.game_truthEvent = 2;

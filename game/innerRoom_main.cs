@@ -31,8 +31,7 @@ public class innerRoom_main : DialogController
 
 	public override void  OnShowDialog ()
 	{
-		int expr_10 = Globals.game_truthEvent;
-		switch (expr_10) {
+		switch (Globals.game_truthEvent) {
 			// At truth event 4, the current state is kept unchanged.
 			case 4:
 				return;
@@ -53,8 +52,7 @@ public class innerRoom_main : DialogController
 
 	public override void  OnCloseDialog ()
 	{
-		int expr_10 = state;
-		switch (expr_10) {
+		switch (state) {
 			case 0:
 				isAutoActivate = false;
 				state = 1;

@@ -30,8 +30,7 @@ public class npc_gaofu : DialogController
 
 	public override void  OnCloseDialog ()
 	{
-		int expr_10 = state;
-		switch (expr_10) {
+		switch (state) {
 			case 0:
 				Globals.info_event011 = 1;
 				animation.CrossFade("gaofu_walk");

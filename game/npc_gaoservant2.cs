@@ -115,7 +115,7 @@ public class npc_gaoservant2 : DialogController {
 		}else if (state == 14){
 			// Random.Range with ints excludes 9, giving 0..8. Taking %2 and adding 9 yields stage
 			// 9 or 10.
-			qState = (int)Random.Range(0,9) % 2 + 9;
+			qState = Random.Range(0,9) % 2 + 9;
 			restartDialog = true;
 		}else if (state == 6){
 			Globals.SwitchScene2(Globals.s_Gao);
@@ -124,7 +124,7 @@ public class npc_gaoservant2 : DialogController {
 			qState = 8;
 		}else if (state == 8){
 			Globals.game_recruit = 0;
-			qState = (int)Random.Range(0,9) % 2 + 9;
+			qState = Random.Range(0,9) % 2 + 9;
 			restartDialog = true;
 		}else if (state == 9){
 			if (lastBtn == 0) qState = 13;

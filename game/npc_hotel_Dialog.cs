@@ -42,7 +42,6 @@ override
 
 override
 	public void OnShowDialog () {
-	bool isTrue = true;
 	Globals.DBG("state="+state+":"+Globals.hotel);
 	// The hotel NPC checks conditions in priority order: paying 200 first, then buying a bun for
 	// 20, then the cafe, then the ship dish.
@@ -58,7 +57,7 @@ override
 				state=3;
 			else
 				state=9;
-		}else if (Globals.info_cafeLiterGuest==isTrue && !Globals.info_literCafeTime) {
+		}else if (Globals.info_cafeLiterGuest && !Globals.info_literCafeTime) {
 			// The cafe meeting is in progress during hours 17 and 18.
 			if (Globals.cHour==17 || Globals.cHour==18)
 				state=5;

@@ -7,11 +7,10 @@ public static bool initChat;
 
 override
 	public void OnShowDialog () {
-	bool isTrue = true;
 	// Needs an earlier chat and a solved puzzle before the NPC tells about the check.
 	if (initChat && !Globals.info_literInformTellAboutChang && Globals.game_puzzle)
 		state=1;
-	else if (Globals.info_literInformTellAboutChang==isTrue)
+	else if (Globals.info_literInformTellAboutChang)
 		state=2;
 	else
 		state=0;

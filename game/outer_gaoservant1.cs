@@ -35,8 +35,7 @@ public class outer_gaoservant1 : DialogController
 
 	public override void  OnCloseDialog ()
 	{
-		int expr_10 = state;
-		switch (expr_10) {
+		switch (state) {
 			case 0:
 				// pass;
 				break;

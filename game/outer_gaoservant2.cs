@@ -53,8 +53,7 @@ public class outer_gaoservant2 : DialogController
 
 	public override void  OnCloseDialog ()
 	{
-		int expr_10 = state;
-		switch (expr_10) {
+		switch (state) {
 			case 0:
 				// pass;
 				break;

@@ -9,9 +9,8 @@ public class tool_clothes : DialogController {
 	public override void Update () {
 		
 		//show only once when invisible
-		bool b = true;
 		// The clothes are hidden once taken.
-		if(Globals.tool_liter ==b)
+		if(Globals.tool_liter)
 			SetVisible(false);
 		else
 			SetVisible(true);
