@@ -34,7 +34,7 @@ public class door_book : ObjController{
 		
 		//find touch point
 		RaycastHit hit = new RaycastHit();
-		obj_book isBook = null;
+		obj_book book = null;
 		// Mouse input is used with isKBD set; otherwise every touch that ends this frame is
 		// tested.
 		if(Globals.isKBD){//	在小屋裡：		
@@ -44,10 +44,10 @@ public class door_book : ObjController{
 				//將點擊位置生成為射線，並且發射出去（發射出去時，點碰到的物件會被回傳）
 				if(Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit)){
 					if(hit.transform.tag=="book"){
-						// Assumes every object tagged book carries obj_book; otherwise isBook is
+						// Assumes every object tagged book carries obj_book; otherwise book is
 						// null.
-						isBook = (obj_book)hit.transform.GetComponent("obj_book");
-						isBook.activate();
+						book = (obj_book)hit.transform.GetComponent("obj_book");
+						book.activate();
 					}
 				}
 				collider.enabled = true;
@@ -61,8 +61,8 @@ public class door_book : ObjController{
 					Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(i).position);
 					if(Physics.Raycast(ray, out hit)){
 						if(hit.transform.tag=="book"){
-							isBook = (obj_book)hit.transform.GetComponent("obj_book");
-							isBook.activate();
+							book = (obj_book)hit.transform.GetComponent("obj_book");
+							book.activate();
 						}
 					}
 					collider.enabled = true;

@@ -60,7 +60,7 @@ public class npc_mamasan : DialogController {
 			if (lastBtn == 0){
 				// Entry costs 50000. A refusal or lack of money sets lastGiveup, which selects
 				// stage 8 on the next try.
-				if (Globals.money < 50000) {
+				if (Globals.money < Globals.price_leeOut) {
 					state = 6;
 					lastGiveup = true;
 				}else{
@@ -73,7 +73,7 @@ public class npc_mamasan : DialogController {
 			restartDialog = true;
 			
 		}else if (state == 7){
-			Globals.money -=50000;
+			Globals.money -=Globals.price_leeOut;
 			state = 0;
             Globals.SetNewPosition1Fade(new Vector3(89.23043f,1.62f,-16.76191f),-90,false);
 			
