@@ -29,16 +29,16 @@ public class DialogController : NpcController
 
 	private Rect[] dialogRect = new Rect[3]
 	{
-		new Rect(Screen.width - 800 * Globals.scrFactor.x, (float)Screen.height - 160 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 160 * Globals.scrFactor.y),
-		new Rect(0f, (float)Screen.height - 200 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 200 * Globals.scrFactor.y),
-		new Rect((float)(Screen.width / 2) - 400 * Globals.scrFactor.x, (float)(Screen.height / 2) - 156 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 312 * Globals.scrFactor.y)
+		new Rect(Screen.width - 800 * Globals.scrFactor.x, Screen.height - 160 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 160 * Globals.scrFactor.y),
+		new Rect(0f, Screen.height - 200 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 200 * Globals.scrFactor.y),
+		new Rect(Screen.width / 2 - 400 * Globals.scrFactor.x, Screen.height / 2 - 156 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 312 * Globals.scrFactor.y)
 	};
 
 	private Rect[] dialogDefaultBtnRect = new Rect[3]
 	{
-		new Rect((float)Screen.width - 93 * Globals.scrFactor.x - 25, (float)Screen.height - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y),
-		new Rect(707 * Globals.scrFactor.x - 15, (float)Screen.height - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y),
-		new Rect((float)(Screen.width / 2) + 400 * Globals.scrFactor.x - 93 * Globals.scrFactor.x - 15, (float)(Screen.height / 2) - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y)
+		new Rect(Screen.width - 93 * Globals.scrFactor.x - 25, Screen.height - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y),
+		new Rect(707 * Globals.scrFactor.x - 15, Screen.height - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y),
+		new Rect(Screen.width / 2 + 400 * Globals.scrFactor.x - 93 * Globals.scrFactor.x - 15, Screen.height / 2 - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y)
 	};
 
 	protected bool restartDialog;
@@ -80,31 +80,31 @@ public class DialogController : NpcController
 		{
 			// Blank lines are dropped and text after "//" is cut, so a line holding only a comment
 			// stays as an empty line.
-			Array array = (Array)txtFile.text.Split('\n');
-			Array array2 = new Array();
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
+			Array lines = (Array)txtFile.text.Split('\n');
+			Array keptLines = new Array();
+			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(lines);
 			while (enumerator.MoveNext())
 			{
 				object current = enumerator.Current;
-				string text = (string)((!(current is string)) ? RuntimeServices.Coerce(current, typeof(string)) : current);
-				if (text.Length <= 0)
+				string line = (string)((!(current is string)) ? RuntimeServices.Coerce(current, typeof(string)) : current);
+				if (line.Length <= 0)
 				{
 					continue;
 				}
-				var num = text.IndexOf("//");
-				UnityRuntimeServices.Update(enumerator, text);
-				if (num != -1)
+				var commentPos = line.IndexOf("//");
+				UnityRuntimeServices.Update(enumerator, line);
+				if (commentPos != -1)
 				{
-					text = text.Substring(0, num);
-					UnityRuntimeServices.Update(enumerator, text);
+					line = line.Substring(0, commentPos);
+					UnityRuntimeServices.Update(enumerator, line);
 				}
-				array2.Add(text);
-				UnityRuntimeServices.Update(enumerator, text);
+				keptLines.Add(line);
+				UnityRuntimeServices.Update(enumerator, line);
 			}
-			string s = array2.Join("\n");
+			string scenario = keptLines.Join("\n");
 			// '#' separates frames; frame i is shown for state i.
-			Array array3 = (Array)s.Split('#');
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(array3);
+			Array frameTexts = (Array)scenario.Split('#');
+			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(frameTexts);
 			while (enumerator2.MoveNext())
 			{
 				object current2 = enumerator2.Current;
@@ -136,27 +136,27 @@ public class DialogController : NpcController
 				Globals.lockWindow = false;
 				return;
 			}
-			object obj = dialogFrameAry[state];
-			DialogFrame dialogFrame = (DialogFrame)((!(obj is DialogFrame)) ? RuntimeServices.Coerce(obj, typeof(DialogFrame)) : obj);
-			object obj2 = dialogFrame.displayLines[displayCount];
-			string text = (string)((!(obj2 is string)) ? RuntimeServices.Coerce(obj2, typeof(string)) : obj2);
+			object frameObj = dialogFrameAry[state];
+			DialogFrame dialogFrame = (DialogFrame)((!(frameObj is DialogFrame)) ? RuntimeServices.Coerce(frameObj, typeof(DialogFrame)) : frameObj);
+			object lineObj = dialogFrame.displayLines[displayCount];
+			string line = (string)((!(lineObj is string)) ? RuntimeServices.Coerce(lineObj, typeof(string)) : lineObj);
 			// The text is what follows the last '>'; a speaker stands before the full-width colon
 			// '：', and only 衛雲 is the hero (host 0), others host 1, no speaker host 2.
-			string[] array = text.Split('>');
-			string[] array2 = array[array.Length - 1].Split('：');
-			string text2 = array2[array2.Length - 1];
-			string text3 = null;
-			if (array2.Length > 1)
+			string[] pieces = line.Split('>');
+			string[] speakerParts = pieces[pieces.Length - 1].Split('：');
+			string spoken = speakerParts[speakerParts.Length - 1];
+			string speaker = null;
+			if (speakerParts.Length > 1)
 			{
-				string[] array3 = array2[0].Split('\n');
-				text3 = array3[array3.Length - 1];
-				if (text3 == "衛雲")
+				string[] nameLines = speakerParts[0].Split('\n');
+				speaker = nameLines[nameLines.Length - 1];
+				if (speaker == "衛雲")
 				{
 					dialogHost = 0;
 				}
 				else
 				{
-					text3 = RuntimeServices.op_Addition("    ", text3);
+					speaker = RuntimeServices.op_Addition("    ", speaker);
 					dialogHost = 1;
 				}
 			}
@@ -169,19 +169,19 @@ public class DialogController : NpcController
 			GUI.Box(dialogRect[dialogHost], string.Empty);
 			if (dialogHost == 1)
 			{
-				GUI.Label(new Rect(dialogRect[dialogHost].x + 25 * Globals.scrFactor.x, dialogRect[dialogHost].y + 50 * Globals.scrFactor.y, dialogRect[dialogHost].width - 25 * Globals.scrFactor.x, dialogRect[dialogHost].height - 50 * Globals.scrFactor.y), text2);
+				GUI.Label(new Rect(dialogRect[dialogHost].x + 25 * Globals.scrFactor.x, dialogRect[dialogHost].y + 50 * Globals.scrFactor.y, dialogRect[dialogHost].width - 25 * Globals.scrFactor.x, dialogRect[dialogHost].height - 50 * Globals.scrFactor.y), spoken);
 			}
 			else if (dialogHost == 0)
 			{
-				GUI.Label(new Rect(dialogRect[dialogHost].x + 27 * Globals.scrFactor.x, dialogRect[dialogHost].y + 17 * Globals.scrFactor.y, dialogRect[dialogHost].width - 27 * Globals.scrFactor.x, dialogRect[dialogHost].height - 17 * Globals.scrFactor.y), text2);
+				GUI.Label(new Rect(dialogRect[dialogHost].x + 27 * Globals.scrFactor.x, dialogRect[dialogHost].y + 17 * Globals.scrFactor.y, dialogRect[dialogHost].width - 27 * Globals.scrFactor.x, dialogRect[dialogHost].height - 17 * Globals.scrFactor.y), spoken);
 			}
 			else
 			{
-				GUI.Label(new Rect(dialogRect[dialogHost].x + 27 * Globals.scrFactor.x, dialogRect[dialogHost].y + 14 * Globals.scrFactor.y, dialogRect[dialogHost].width - 27 * Globals.scrFactor.x, dialogRect[dialogHost].height - 14 * Globals.scrFactor.y), text2);
+				GUI.Label(new Rect(dialogRect[dialogHost].x + 27 * Globals.scrFactor.x, dialogRect[dialogHost].y + 14 * Globals.scrFactor.y, dialogRect[dialogHost].width - 27 * Globals.scrFactor.x, dialogRect[dialogHost].height - 14 * Globals.scrFactor.y), spoken);
 			}
 			if (dialogHost == 1)
 			{
-				GUI.Label(new Rect(dialogRect[dialogHost].x, dialogRect[dialogHost].y + 10f, dialogRect[dialogHost].width, 40f), text3);
+				GUI.Label(new Rect(dialogRect[dialogHost].x, dialogRect[dialogHost].y + 10f, dialogRect[dialogHost].width, 40f), speaker);
 			}
 			// Options appear only on a frame's last line; elsewhere the continue/end button.
 			if (RuntimeServices.EqualityOperator(dialogFrame.buttons, (object)null) || displayCount < displayTotal - 1)
@@ -206,17 +206,17 @@ public class DialogController : NpcController
 			else
 			{
 				int length = dialogFrame.buttons.length;
-				int num = (int)(770f * Globals.scrFactor.x / length);
-				int num2 = ((num >= Globals.maxBtnWidth) ? Globals.maxBtnWidth : num);
-				button_y = (int)(dialogRect[dialogHost].y + dialogRect[dialogHost].height - 10f - (float)buttonHeight);
+				int widthPerButton = (int)(770f * Globals.scrFactor.x / length);
+				int btnWidth = ((widthPerButton >= Globals.maxBtnWidth) ? Globals.maxBtnWidth : widthPerButton);
+				button_y = (int)(dialogRect[dialogHost].y + dialogRect[dialogHost].height - 10f - buttonHeight);
 				for (int i = 0; i < length; i++)
 				{
-					object obj3 = dialogFrame.buttons[i];
-					string text4 = (string)((!(obj3 is string)) ? RuntimeServices.Coerce(obj3, typeof(string)) : obj3);
+					object labelObj = dialogFrame.buttons[i];
+					string label = (string)((!(labelObj is string)) ? RuntimeServices.Coerce(labelObj, typeof(string)) : labelObj);
 					// Each button is sized by its label, at least 3 characters.
-					num2 = (text4.Length >= 3 ? text4.Length : 3) * ((Globals.scrFactor.x == (float)2) ? 66 : 40);
+					btnWidth = (label.Length >= 3 ? label.Length : 3) * ((Globals.scrFactor.x == 2) ? 66 : 40);
 					GUI.skin.button.normal.background = Globals.optionDialogBtnTex;
-					if (GUI.Button(new Rect(dialogRect[dialogHost].x + num * i + 20 * Globals.scrFactor.x, button_y, num2, buttonHeight), text4))
+					if (GUI.Button(new Rect(dialogRect[dialogHost].x + widthPerButton * i + 20 * Globals.scrFactor.x, button_y, btnWidth, buttonHeight), label))
 					{
 						doButtonAction(i);
 					}

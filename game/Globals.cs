@@ -510,7 +510,7 @@ public class Globals : UnityEngine.MonoBehaviour
         // 1, 8 uses slot 4, and 0 and 1 use slot 0. Because the array has five slots, only ids 0
         // through 9 map into it. The SwitchScene methods send the end scene through as s_Init for
         // this reason.
-        UnityEngine.Texture2D tex=cutScene[(int)(id/2)];
+        UnityEngine.Texture2D tex=cutScene[id/2];
         DBG("Showcut:"+id);
         UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(0,0,UnityEngine.Screen.width,UnityEngine.Screen.height),tex,UnityEngine.ScaleMode.StretchToFill,true);
     }

@@ -40,7 +40,7 @@ public class NpcController : Globals {
         if (nonImportant && (Screen.width < 1440)) Destroy(gameObject);
         characterController = (CharacterController)GetComponent(typeof(CharacterController));
         hero = GameObject.Find("theOne");
-        if (hero as UnityEngine.Object) heroTransform = hero.transform;
+        if (hero) heroTransform = hero.transform;
         else Globals.DBG("Missing hero, please put `theOne' in the Scene");
         // Waypoints are optional; with an empty array the target stays null and moveAround only
         // walks forward.
@@ -61,7 +61,7 @@ public class NpcController : Globals {
                 offWork = false;
             }
         }
-        float dist = (heroTransform as UnityEngine.Object) ? (heroTransform.position - transform.position).magnitude : 0;
+        float dist = heroTransform ? (heroTransform.position - transform.position).magnitude : 0;
         // canShow is saved before being reset, so a change to it or to isVisible reapplies
         // SetVisible.
         _canShow = canShow;
@@ -70,20 +70,20 @@ public class NpcController : Globals {
         if ((_canShow != canShow) || (_visible != isVisible)) SetVisible(isVisible);
         if (((canShow && isVisible) && !Globals.inToolmenu) && !Globals.inMainmenu) 
             if (isShowDialog) {
-                if (heroTransform as UnityEngine.Object) {
+                if (heroTransform) {
                     if (isFacing) RotateTowardsPosition(heroTransform.position, rotateSpeed);
                     RotateHeroTowardsPosition(transform.position, rotateSpeed);
                 }
             }
             else {
                 if (canMove && isMoving) moveAround();
-                if (!(heroTransform as UnityEngine.Object)) checkClick();
+                if (!heroTransform) checkClick();
                 else if (!(dist > activeDistance)) if (!Globals.posChange && isAutoActivate && !Globals.onDialog) activate();
                     else checkClick();
             }
     }
     public virtual void activate() {
-        if (((npcSnd as UnityEngine.Object) && Globals.soundSW) && audio as UnityEngine.Object) audio.PlayOneShot(npcSnd);
+        if ((npcSnd && Globals.soundSW) && audio) audio.PlayOneShot(npcSnd);
         OnActivate();
     }
     public virtual void OnActivate() {
@@ -94,11 +94,11 @@ public class NpcController : Globals {
         // Ignore input while a GUI control holds the pointer, so presses on buttons do not reach
         // the world.
         if ((GUIUtility.hotControl != 0)) return;
-        if ((characterController as UnityEngine.Object)) 
+        if (characterController) 
             if (Globals.isKBD) {
                 // The ray is tested only against this character's own controller capsule.
                 if ((Input.GetMouseButton(0) && characterController.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out clickHit, float.PositiveInfinity))) {
-                    Globals.DBG((((name as System.String) + " clicked") as System.String));
+                    Globals.DBG(name + " clicked");
                     activate();
                 }
             }
@@ -128,7 +128,7 @@ public class NpcController : Globals {
     }
     public virtual void moveAround() {
         moveForward();
-        if (target as UnityEngine.Object) {
+        if (target) {
             RotateTowardsPosition(target.position, rotateSpeed);
             float dist = ((transform.position - target.position)).magnitude;
             // Being within targetRadius counts as reaching the waypoint.

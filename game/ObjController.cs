@@ -21,12 +21,12 @@ public class ObjController : Globals {
 
     public virtual void Start() {
         hero = GameObject.Find("theOne");
-        if (hero as UnityEngine.Object) heroTransform = hero.transform;
+        if (hero) heroTransform = hero.transform;
         else Globals.DBG("Missing hero, please put `theOne' in the Scene");
     }
     public virtual void Update() {
         if ((!myActive || Globals.inToolmenu) || Globals.inMainmenu || Globals.stealth) return;
-        distanceFromHero = (heroTransform as UnityEngine.Object) ? ((heroTransform.position - transform.position)).magnitude : 0;
+        distanceFromHero = heroTransform ? ((heroTransform.position - transform.position)).magnitude : 0;
         _canShow = canShow;
         // Shown within animDist or renderDist of the hero, hidden beyond both.
         if (!(distanceFromHero > Globals.animDist)) canShow = true;
@@ -35,12 +35,12 @@ public class ObjController : Globals {
         // Reapplies visibility only when canShow flips or isVisible was changed from outside.
         if ((_canShow != canShow) || (_visible != isVisible)) SetVisible(isVisible);
         if (((canShow && isVisible) && !Globals.inToolmenu) && !Globals.inMainmenu) if (isShowDialog) RotateHeroTowardsPosition(transform.position, rotateSpeed);
-        else if (!(heroTransform as UnityEngine.Object)) checkClick();
+        else if (!heroTransform) checkClick();
         else if (!(distanceFromHero > activeDistance)) if (isAutoActivate && !Globals.onDialog && !Globals.stealth) activate();
         else checkClick();
     }
     public virtual void activate() {
-        if (((npcSnd as UnityEngine.Object) && Globals.soundSW) && audio as UnityEngine.Object) audio.PlayOneShot(npcSnd);
+        if ((npcSnd && Globals.soundSW) && audio) audio.PlayOneShot(npcSnd);
         OnActivate();
     }
     public virtual void OnActivate() {
@@ -50,7 +50,7 @@ public class ObjController : Globals {
         clickHit = new RaycastHit();
         if ((GUIUtility.hotControl != 0)) return;
         // Uses the object's own collider; without one, clicks and taps are ignored.
-        if ((collider as UnityEngine.Object)) if (Globals.isKBD) {
+        if (collider) if (Globals.isKBD) {
                 // A mouse press counts on button release, once per click.
                 if ((Input.GetMouseButtonUp(0) && collider.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out clickHit, float.PositiveInfinity))) {
                     activate();

@@ -44,16 +44,16 @@ public class ObjDialogController : ObjController
 
 	private Rect[] dialogRect = new Rect[3]
 	{
-		new Rect(Screen.width - 800 * Globals.scrFactor.x, (float)Screen.height - 160 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 160 * Globals.scrFactor.y),
-		new Rect(0f, (float)Screen.height - 200 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 200 * Globals.scrFactor.y),
-		new Rect((float)(Screen.width / 2) - 400 * Globals.scrFactor.x, (float)(Screen.height / 2) - 156 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 312 * Globals.scrFactor.y)
+		new Rect(Screen.width - 800 * Globals.scrFactor.x, Screen.height - 160 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 160 * Globals.scrFactor.y),
+		new Rect(0f, Screen.height - 200 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 200 * Globals.scrFactor.y),
+		new Rect(Screen.width / 2 - 400 * Globals.scrFactor.x, Screen.height / 2 - 156 * Globals.scrFactor.y, 800 * Globals.scrFactor.x, 312 * Globals.scrFactor.y)
 	};
 
 	private Rect[] dialogDefaultBtnRect = new Rect[3]
 	{
-		new Rect((float)Screen.width - 93 * Globals.scrFactor.x - 25, (float)Screen.height - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y),
-		new Rect(707 * Globals.scrFactor.x - 15, (float)Screen.height - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y),
-		new Rect((float)(Screen.width / 2) + 400 * Globals.scrFactor.x - 93 * Globals.scrFactor.x - 15, (float)(Screen.height / 2) - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y)
+		new Rect(Screen.width - 93 * Globals.scrFactor.x - 25, Screen.height - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y),
+		new Rect(707 * Globals.scrFactor.x - 15, Screen.height - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y),
+		new Rect(Screen.width / 2 + 400 * Globals.scrFactor.x - 93 * Globals.scrFactor.x - 15, Screen.height / 2 - 93 * Globals.scrFactor.y - 10, 93 * Globals.scrFactor.x, 93 * Globals.scrFactor.y)
 	};
 
 	protected bool restartDialog;
@@ -82,9 +82,9 @@ public class ObjDialogController : ObjController
 
 	private Rect[] scrollRect = new Rect[3]
 	{
-		new Rect(Screen.width - 800 * Globals.scrFactor.x, (float)Screen.height - 160 * Globals.scrFactor.y - 120f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y),
-		new Rect(0f, (float)Screen.height - 200 * Globals.scrFactor.y - 120f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y),
-		new Rect((float)(Screen.width / 2) - 400 * Globals.scrFactor.x, (float)(Screen.height / 2) - 156 * Globals.scrFactor.y - 120f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y)
+		new Rect(Screen.width - 800 * Globals.scrFactor.x, Screen.height - 160 * Globals.scrFactor.y - 120f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y),
+		new Rect(0f, Screen.height - 200 * Globals.scrFactor.y - 120f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y),
+		new Rect(Screen.width / 2 - 400 * Globals.scrFactor.x, Screen.height / 2 - 156 * Globals.scrFactor.y - 120f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y)
 	};
 
 	public ObjDialogController()
@@ -107,33 +107,33 @@ public class ObjDialogController : ObjController
 		{
 			// Blank lines are dropped and text after "//" is cut, so a line holding only a comment
 			// stays as an empty line.
-			Array array = (Array)txtFile.text.Split('\n');
-			Array array2 = new Array();
-			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(array);
+			Array lines = (Array)txtFile.text.Split('\n');
+			Array keptLines = new Array();
+			IEnumerator enumerator = UnityRuntimeServices.GetEnumerator(lines);
 			while (enumerator.MoveNext())
 			{
 				object current = enumerator.Current;
-				string text = (string)((!(current is string)) ? RuntimeServices.Coerce(current, typeof(string)) : current);
-				if (text.Length <= 0)
+				string line = (string)((!(current is string)) ? RuntimeServices.Coerce(current, typeof(string)) : current);
+				if (line.Length <= 0)
 				{
 					continue;
 				}
 				// The comment marker is looked for anywhere, so "//" inside dialogue text also
 				// cuts the rest of that line.
-				var num = text.IndexOf("//");
-				UnityRuntimeServices.Update(enumerator, text);
-				if (num != -1)
+				var commentPos = line.IndexOf("//");
+				UnityRuntimeServices.Update(enumerator, line);
+				if (commentPos != -1)
 				{
-					text = text.Substring(0, num);
-					UnityRuntimeServices.Update(enumerator, text);
+					line = line.Substring(0, commentPos);
+					UnityRuntimeServices.Update(enumerator, line);
 				}
-				array2.Add(text);
-				UnityRuntimeServices.Update(enumerator, text);
+				keptLines.Add(line);
+				UnityRuntimeServices.Update(enumerator, line);
 			}
-			string s = array2.Join("\n");
+			string scenario = keptLines.Join("\n");
 			// '#' separates frames; text before the first '#' still becomes a frame of its own.
-			Array array3 = (Array)s.Split('#');
-			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(array3);
+			Array frameTexts = (Array)scenario.Split('#');
+			IEnumerator enumerator2 = UnityRuntimeServices.GetEnumerator(frameTexts);
 			while (enumerator2.MoveNext())
 			{
 				object current2 = enumerator2.Current;
@@ -166,33 +166,33 @@ public class ObjDialogController : ObjController
 				Globals.freezeTheOne = false;
 				return;
 			}
-			object obj = dialogFrameAry[state];
-			DialogFrame dialogFrame = (DialogFrame)((!(obj is DialogFrame)) ? RuntimeServices.Coerce(obj, typeof(DialogFrame)) : obj);
-			object obj2 = dialogFrame.displayLines[displayCount];
-			string text = (string)((!(obj2 is string)) ? RuntimeServices.Coerce(obj2, typeof(string)) : obj2);
+			object frameObj = dialogFrameAry[state];
+			DialogFrame dialogFrame = (DialogFrame)((!(frameObj is DialogFrame)) ? RuntimeServices.Coerce(frameObj, typeof(DialogFrame)) : frameObj);
+			object lineObj = dialogFrame.displayLines[displayCount];
+			string line = (string)((!(lineObj is string)) ? RuntimeServices.Coerce(lineObj, typeof(string)) : lineObj);
 			// Everything before the last '>' is an image list: "a>0>2>text" shows images 0 and 2,
 			// and only the last piece is spoken text.
-			string[] array = text.Split('>');
+			string[] pieces = line.Split('>');
 			// The split uses the full-width colon '：', so an ASCII ':' never marks a speaker; with
 			// no '：' the line is narration (host 2).
-			string[] array2 = array[array.Length - 1].Split('：');
-			string text2 = array2[array2.Length - 1];
-			string text3 = null;
-			if (array2.Length > 1)
+			string[] speakerParts = pieces[pieces.Length - 1].Split('：');
+			string spoken = speakerParts[speakerParts.Length - 1];
+			string speaker = null;
+			if (speakerParts.Length > 1)
 			{
 				// The speaker name is the last line of the part before the colon, so earlier lines
 				// in the same piece never become the name.
-				string[] array3 = array2[0].Split('\n');
-				text3 = array3[array3.Length - 1];
+				string[] nameLines = speakerParts[0].Split('\n');
+				speaker = nameLines[nameLines.Length - 1];
 				// Only this exact name selects the hero frame (host 0); any other name uses the
 				// other-speaker frame and gets four leading spaces.
-				if (text3 == "衛雲")
+				if (speaker == "衛雲")
 				{
 					dialogHost = 0;
 				}
 				else
 				{
-					text3 = RuntimeServices.op_Addition("    ", text3);
+					speaker = RuntimeServices.op_Addition("    ", speaker);
 					dialogHost = 1;
 				}
 			}
@@ -200,28 +200,28 @@ public class ObjDialogController : ObjController
 			{
 				dialogHost = 2;
 			}
-			if (array.Length >= 2 && objImage != null)
+			if (pieces.Length >= 2 && objImage != null)
 			{
-				ShowImageScroll((Array)array);
+				ShowImageScroll((Array)pieces);
 			}
 			displayTotal = dialogFrame.displayLines.length;
 			GUI.skin.box.normal.background = dialogFrameTex[dialogHost];
 			GUI.Box(dialogRect[dialogHost], string.Empty);
 			if (dialogHost == 1)
 			{
-				GUI.Label(new Rect(dialogRect[dialogHost].x + 25 * Globals.scrFactor.x, dialogRect[dialogHost].y + 50 * Globals.scrFactor.y, dialogRect[dialogHost].width - 25 * Globals.scrFactor.x, dialogRect[dialogHost].height - 50 * Globals.scrFactor.y), text2);
+				GUI.Label(new Rect(dialogRect[dialogHost].x + 25 * Globals.scrFactor.x, dialogRect[dialogHost].y + 50 * Globals.scrFactor.y, dialogRect[dialogHost].width - 25 * Globals.scrFactor.x, dialogRect[dialogHost].height - 50 * Globals.scrFactor.y), spoken);
 			}
 			else if (dialogHost == 0)
 			{
-				GUI.Label(new Rect(dialogRect[dialogHost].x + 27 * Globals.scrFactor.x, dialogRect[dialogHost].y + 17 * Globals.scrFactor.y, dialogRect[dialogHost].width - 27 * Globals.scrFactor.x, dialogRect[dialogHost].height - 17 * Globals.scrFactor.y), text2);
+				GUI.Label(new Rect(dialogRect[dialogHost].x + 27 * Globals.scrFactor.x, dialogRect[dialogHost].y + 17 * Globals.scrFactor.y, dialogRect[dialogHost].width - 27 * Globals.scrFactor.x, dialogRect[dialogHost].height - 17 * Globals.scrFactor.y), spoken);
 			}
 			else
 			{
-				GUI.Label(new Rect(dialogRect[dialogHost].x + 27 * Globals.scrFactor.x, dialogRect[dialogHost].y + 14 * Globals.scrFactor.y, dialogRect[dialogHost].width - 27 * Globals.scrFactor.x, dialogRect[dialogHost].height - 14 * Globals.scrFactor.y), text2);
+				GUI.Label(new Rect(dialogRect[dialogHost].x + 27 * Globals.scrFactor.x, dialogRect[dialogHost].y + 14 * Globals.scrFactor.y, dialogRect[dialogHost].width - 27 * Globals.scrFactor.x, dialogRect[dialogHost].height - 14 * Globals.scrFactor.y), spoken);
 			}
 			if (dialogHost == 1)
 			{
-				GUI.Label(new Rect(dialogRect[dialogHost].x, dialogRect[dialogHost].y + 10f, dialogRect[dialogHost].width, 40f), text3);
+				GUI.Label(new Rect(dialogRect[dialogHost].x, dialogRect[dialogHost].y + 10f, dialogRect[dialogHost].width, 40f), speaker);
 			}
 			// The default continue/end button shows on every line but the last, and on the last
 			// line too when the frame has no option list; options only appear on a frame's last
@@ -250,19 +250,19 @@ public class ObjDialogController : ObjController
 				int length = dialogFrame.buttons.length;
 				// Spacing splits 770 scaled units among the options, e.g. 3 options at scale 1
 				// gives 256 between left edges.
-				int num = (int)(770f * Globals.scrFactor.x / length);
-				int num2 = ((num >= Globals.maxBtnWidth) ? Globals.maxBtnWidth : num);
-				button_y = (int)(dialogRect[dialogHost].y + dialogRect[dialogHost].height - 10f - (float)buttonHeight);
+				int widthPerButton = (int)(770f * Globals.scrFactor.x / length);
+				int btnWidth = ((widthPerButton >= Globals.maxBtnWidth) ? Globals.maxBtnWidth : widthPerButton);
+				button_y = (int)(dialogRect[dialogHost].y + dialogRect[dialogHost].height - 10f - buttonHeight);
 				for (int i = 0; i < length; i++)
 				{
-					object obj3 = dialogFrame.buttons[i];
-					string text4 = (string)((!(obj3 is string)) ? RuntimeServices.Coerce(obj3, typeof(string)) : obj3);
+					object labelObj = dialogFrame.buttons[i];
+					string label = (string)((!(labelObj is string)) ? RuntimeServices.Coerce(labelObj, typeof(string)) : labelObj);
 					// The width computed above is overwritten here and now only sets the spacing;
 					// each button is sized by its label, at least 3 characters, e.g. 5 characters
 					// at scrFactor.x 2 gives 5*66 = 330.
-					num2 = (text4.Length >= 3 ? text4.Length : 3) * ((Globals.scrFactor.x == (float)2) ? 66 : 40);
+					btnWidth = (label.Length >= 3 ? label.Length : 3) * ((Globals.scrFactor.x == 2) ? 66 : 40);
 					GUI.skin.button.normal.background = Globals.optionDialogBtnTex;
-					if (GUI.Button(new Rect(dialogRect[dialogHost].x + num * i + 20 * Globals.scrFactor.x, button_y, num2, buttonHeight), text4))
+					if (GUI.Button(new Rect(dialogRect[dialogHost].x + widthPerButton * i + 20 * Globals.scrFactor.x, button_y, btnWidth, buttonHeight), label))
 					{
 						doButtonAction(i);
 					}
@@ -348,17 +348,17 @@ public class ObjDialogController : ObjController
 
 	public virtual void ShowImageScroll(Array shortAry)
 	{
-		int num = 0;
-		string text = null;
+		int slot = 0;
+		string indexText = null;
 		scrollPosition = GUI.BeginScrollView(scrollRect[dialogHost], scrollPosition, new Rect(0f, 0f, 800 * Globals.scrFactor.x, 100 * Globals.scrFactor.y), new GUIStyle(), new GUIStyle());
 		// Entries 1 through length-2 are image indices; entry 0 and the final spoken text are
 		// skipped. Each index must be a valid objImage slot or the lookup throws.
 		for (var i = 1; i < shortAry.length - 1; i++)
 		{
 			object current = shortAry[i];
-			text = (string)((!(current is string)) ? RuntimeServices.Coerce(current, typeof(string)) : current);
-			GUI.Box(new Rect(100 * num * Globals.scrFactor.x, 5f, 92 * Globals.scrFactor.x, 92 * Globals.scrFactor.y), objImage[UnityBuiltins.parseInt(text)], Globals.mySkin.box);
-			num++;
+			indexText = (string)((!(current is string)) ? RuntimeServices.Coerce(current, typeof(string)) : current);
+			GUI.Box(new Rect(100 * slot * Globals.scrFactor.x, 5f, 92 * Globals.scrFactor.x, 92 * Globals.scrFactor.y), objImage[UnityBuiltins.parseInt(indexText)], Globals.mySkin.box);
+			slot++;
 		}
 		GUI.EndScrollView();
 	}

@@ -137,18 +137,18 @@ public class TrigDialogController : TrigController {
 	
 			// A line such as "a>3>7>text" keeps only the last '>' part as spoken text; the parts
 			// between the first and last '>' are image indexes.
-			string[] tmp1=line.Split(">"[0]);
+			string[] pieces=line.Split(">"[0]);
 			// The separator is the full-width colon; with no colon the line is treated as an
 			// object description (host 2).
-			string[] tmp2=tmp1[tmp1.Length-1].Split("："[0]);
+			string[] speakerParts=pieces[pieces.Length-1].Split("："[0]);
 			
-			string text = tmp2[tmp2.Length-1];
+			string text = speakerParts[speakerParts.Length-1];
 			string name = null;
 			
-			if (tmp2.Length>1) {
+			if (speakerParts.Length>1) {
 				// Only the last line before the colon is taken as the speaker name.
-				string[] tmp3=tmp2[0].Split("\n"[0]);
-				name=tmp3[tmp3.Length-1];
+				string[] nameLines=speakerParts[0].Split("\n"[0]);
+				name=nameLines[nameLines.Length-1];
 				if (name=="衛雲") dialogHost = 0;  // 自己
 				else {
 					// Leading spaces push the other speaker's name in from the box edge.
@@ -160,7 +160,7 @@ public class TrigDialogController : TrigController {
 			
 			// ShowImageScroll skips the first and last pieces, so "x>2>text" shows image 2; every
 			// middle piece must parse as an index within objImage.
-			if (tmp1.Length>=2 && objImage!=null) ShowImageScroll((Array)(System.Array)tmp1);
+			if (pieces.Length>=2 && objImage!=null) ShowImageScroll((Array)pieces);
 			
 			displayTotal=aFrame.displayLines.length;
 			
@@ -285,15 +285,15 @@ public class TrigDialogController : TrigController {
 	
 	public virtual void ShowImageScroll(Array shortAry) {
 
-	    	int num=0;
+	    	int slot=0;
 	    	string keyName;
 	    	
 	    	scrollPosition = GUI.BeginScrollView(scrollRect[dialogHost], scrollPosition, new Rect(0, 0, 800*Globals.scrFactor.x, 100*Globals.scrFactor.y), new GUIStyle(), new GUIStyle());
 
 	    	for (int i=1;i<shortAry.length-1;i++) {
 	    		keyName=(string)shortAry[i];
-	    		GUI.Box(new Rect(100*num*Globals.scrFactor.x, 5, 92*Globals.scrFactor.x, 92*Globals.scrFactor.y), objImage[int.Parse(keyName)], Globals.mySkin.box);
-		    	num++;
+	    		GUI.Box(new Rect(100*slot*Globals.scrFactor.x, 5, 92*Globals.scrFactor.x, 92*Globals.scrFactor.y), objImage[int.Parse(keyName)], Globals.mySkin.box);
+		    	slot++;
 		    }
 
 		GUI.EndScrollView ();

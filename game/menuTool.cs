@@ -197,11 +197,10 @@ public class menuTool : MonoBehaviour
 	public virtual void UseTool (int toolID)
 	{
 		const int zID = 0;
-		int sID = toolID;
 	//*** Version 4 =寶圖隨身 (沒海圖道具) ***
 		if (Globals.game_treasureOn) {
 		//檢查是否為寶圖中;
-			Globals.DBG("use tool:treasureOn:" +sID);
+			Globals.DBG("use tool:treasureOn:" +toolID);
 			Globals.game_treasureUseTool = true;
 			Globals.inToolmenu= false;
 
@@ -210,7 +209,7 @@ public class menuTool : MonoBehaviour
 
 		// IDs without a case, and the cases with no body, do nothing here. Any menu closing for
 		// those comes from the treasure check above.
-		switch (sID) {
+		switch (toolID) {
 		case zID+0://0	"手錶";
 			break;
 		case zID+1://1	"探測器";
@@ -385,8 +384,7 @@ public class menuTool : MonoBehaviour
 		// cover every index that can be true.
 		for (int i =0; i< Globals.toolAmount; i++) {
 			const int z = 0;
-			int taid = i;
-		switch (taid) {
+		switch (i) {
 		case z + 0://0	"手錶";
 			tools [i] = Globals.tool_watch;
 			break;
@@ -605,9 +603,9 @@ public class menuTool : MonoBehaviour
 		if(selectedTool >=0 && tools[selectedTool])
 		{
 			//绘制图片
-			Texture2D txx = (selectedTool == 9 && Globals.game_avatar_lampON) ? toolLampOn[2] : toolIcon3[selectedTool];	//多出來的大紅字圖;
-			if (txx)
-				GUI.DrawTexture(new Rect((windowRect.width - 720 *scrFactor.x)/2,236*scrFactor.y,195 *scrFactor.x,176 *scrFactor.y),txx);
+			Texture2D detailIcon = (selectedTool == 9 && Globals.game_avatar_lampON) ? toolLampOn[2] : toolIcon3[selectedTool];	//多出來的大紅字圖;
+			if (detailIcon)
+				GUI.DrawTexture(new Rect((windowRect.width - 720 *scrFactor.x)/2,236*scrFactor.y,195 *scrFactor.x,176 *scrFactor.y),detailIcon);
 			else
 			Globals.DBG("show item error:" + selectedTool);
 			
@@ -809,7 +807,7 @@ public class menuTool : MonoBehaviour
 
 	public virtual string getToolText(int toolID)
 	{
-		string toolText;
+		string text;
 		//以說明內容來作為判讀
 		if(toolID < dialogFrameAry.length)
 		{
@@ -820,19 +818,19 @@ public class menuTool : MonoBehaviour
 		if(talkIdx >= workingFrame.displayLines.length)
 			{
 				Globals.DBG("Tool: " + toolID+" text index:"+talkIdx+" error!");
-				toolText =".." ;
+				text =".." ;
 			}
 		else	//正常顯示;
 			{
-			toolText = (string) (workingFrame.displayLines[talkIdx]);
+			text = (string) (workingFrame.displayLines[talkIdx]);
 			}
 		}
 		else
 			{
 			Globals.DBG("Tool: " + toolID+" text error!");
-			toolText = ".." ;
+			text = ".." ;
 			}
-		return toolText;
+		return text;
 	
 	}
 }

@@ -18,7 +18,6 @@ public class npcWalker : NpcController {
 	
 	int idleTimer;
 	
-	#region replace
 	public override void Start () 
 	{
 		base.Start();
@@ -47,5 +46,4 @@ public class npcWalker : NpcController {
 			if (idleAnim != null) animation.CrossFade(idleAnim);
 			}
 		}
-	#endregion
 }

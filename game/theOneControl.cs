@@ -6,8 +6,6 @@ using System;
 
 public class theOneControl : MonoBehaviour {
 	
-	#region replace
-
 	public Joystick moveJoystick;
 	public Joystick tiltJoystick;
 
@@ -314,5 +312,4 @@ public class theOneControl : MonoBehaviour {
 		}
 
 	public virtual void Main () { }
-	#endregion
 }
