@@ -16,7 +16,7 @@ public class FlowerMain : MonoBehaviour
 	private bool isHelpClick = false,isExitClick = false,isCloseClick = false;
 
 	//主狀態
-	private int STATE = 4;
+	private int STATE = GAME_EXIT;
 	private const int GAME_INIT = 0;
 	private const int GAME_MENU = 1;
 	private const int GAME_TOOL = 2;
@@ -265,8 +265,8 @@ public class FlowerMain : MonoBehaviour
 		
 		// Cell size inside the board's 14 px border. With a 600 px wide board, (600-28)/5 = 114 px
 		// per column.
-		int width = (playView.width - PUT_FLOWER_OFFSET_W*2)/5;//移動單位
-		int height= (playView.height - PUT_FLOWER_OFFSET_H*2)/4;
+		int width = (playView.width - PUT_FLOWER_OFFSET_W*2)/PUT_RECT_COL;//移動單位
+		int height= (playView.height - PUT_FLOWER_OFFSET_H*2)/PUT_RECT_ROW;
 		playW = playView.width;
 		playH = playView.height;
 		
@@ -274,7 +274,7 @@ public class FlowerMain : MonoBehaviour
 		int y = PUT_FLOWER_OFFSET_H + (screenHeight - playView.height)/2;
 		
 		//將可用範圍紀錄下來
-		playRect = new Rectangle(x,y,width*5,height*4);
+		playRect = new Rectangle(x,y,width*PUT_RECT_COL,height*PUT_RECT_ROW);
 		
 		
 		//繪製玩家放置的花
@@ -388,10 +388,10 @@ public class FlowerMain : MonoBehaviour
 		//中間那排
 		if(putrow>=0 && putrow < PLAY_RECT_ROW)
 		{
-				int col0 = putcol-1;
+				int leftCol = putcol-1;
 				//最左邊那顆
-				if(col0>=0 && col0 < PLAY_RECT_COL)
-					checkIsDisplayCorrect(putrow,col0);
+				if(leftCol>=0 && leftCol < PLAY_RECT_COL)
+					checkIsDisplayCorrect(putrow,leftCol);
 			
 				//中間那顆
 				if(putcol>=0 && putcol < PLAY_RECT_COL)

@@ -56,7 +56,7 @@ public class ObbLoad : MonoBehaviour {
 
                 Debug.Log("downloading OK");
                 obbLoaded = true;
-                Application.LoadLevel(1);
+                Application.LoadLevel(Globals.s_Init);
 			}
 		}
 	}

@@ -93,7 +93,7 @@ public class PegMain : MonoBehaviour
 		private int canMoveLeftIndex = -1;
 		public AudioClip succSnd;
 		public AudioClip failSnd;
-		private int inp = 3;
+		private int resultCode = 3;
 
 		/// <summary>
 		/// Plays a sound only when sound is switched on, both clips are set and the object has an
@@ -277,19 +277,19 @@ public class PegMain : MonoBehaviour
 		/// <summary>
 		/// A jump needs a PIECE next to the piece and a VACANT cell just past it, in the same row
 		/// or column. With checkLose true it returns on the first jump found and changes nothing.
-		/// The local selectIndex hides the field, so the field is never changed here.
+		/// The field selectIndex is never changed here.
 		/// </summary>
 		private bool thisChessCanMove(int row, int col, bool checkLose){
 			//左右
 			//左 +2
 			if (col + 2 < 7) {
 				int inhibitIndex = (col + 1) + row * 7;
-				int selectIndex = (col + 2) + row * 7;
+				int targetIndex = (col + 2) + row * 7;
 				if(playArray[inhibitIndex] == PIECE
-				   && playArray[selectIndex] == VACANT){
+				   && playArray[targetIndex] == VACANT){
 					if(!checkLose){
-						canMoveLeftIndex = selectIndex;
-						playArray[selectIndex] = CANMOVE;
+						canMoveLeftIndex = targetIndex;
+						playArray[targetIndex] = CANMOVE;
 					}else{
 						return true;
 					}
@@ -298,12 +298,12 @@ public class PegMain : MonoBehaviour
 			//右的-2
 			if (col - 2 >= 0) {
 				int inhibitIndex = (col - 1) + row * 7;
-				int selectIndex = (col - 2) + row * 7;
+				int targetIndex = (col - 2) + row * 7;
 				if(playArray[inhibitIndex] == PIECE
-				   && playArray[selectIndex] == VACANT){
+				   && playArray[targetIndex] == VACANT){
 					if(!checkLose){
-						canMoveRightIndex = selectIndex;
-						playArray[selectIndex] = CANMOVE;
+						canMoveRightIndex = targetIndex;
+						playArray[targetIndex] = CANMOVE;
 					}else{
 						return true;
 					}
@@ -314,12 +314,12 @@ public class PegMain : MonoBehaviour
 			//上+2
 			if (row + 2 < 7) {
 				int inhibitIndex = col + ( row + 1 ) * 7;
-				int Index = col + ( row + 2 ) * 7;
+				int targetIndex = col + ( row + 2 ) * 7;
 				if(playArray[inhibitIndex] == PIECE
-				   && playArray[Index] == VACANT){
+				   && playArray[targetIndex] == VACANT){
 					if(!checkLose){
-						canMoveUpIndex = Index;
-						playArray[Index] = CANMOVE;
+						canMoveUpIndex = targetIndex;
+						playArray[targetIndex] = CANMOVE;
 					}else{
 						return true;
 					}
@@ -328,12 +328,12 @@ public class PegMain : MonoBehaviour
 			//下-2
 			if (row - 2 >= 0) {
 				int inhibitIndex = col + ( row - 1 ) * 7;
-				int Index = col + ( row - 2 ) * 7;
+				int targetIndex = col + ( row - 2 ) * 7;
 				if(playArray[inhibitIndex] == PIECE
-				   && playArray[Index] == VACANT){
+				   && playArray[targetIndex] == VACANT){
 					if(!checkLose){
-						canMoveDownIndex = Index;
-						playArray[Index] = CANMOVE;
+						canMoveDownIndex = targetIndex;
+						playArray[targetIndex] = CANMOVE;
 					}else{
 						return true;
 					}
@@ -361,10 +361,10 @@ public class PegMain : MonoBehaviour
 				if(canMoveLeftIndex != -1){
 					playArray[canMoveLeftIndex] = VACANT;
 				}
-				int inhibitIndex = (col - 2) + row * 7;
-				int vacanIndex = (col - 1) + row * 7;
-				playArray[inhibitIndex] = VACANT;
-				playArray[vacanIndex] = VACANT;
+				int fromIndex = (col - 2) + row * 7;
+				int jumpedIndex = (col - 1) + row * 7;
+				playArray[fromIndex] = VACANT;
+				playArray[jumpedIndex] = VACANT;
 				playArray[Index] = PIECE;
 				selectIndex = -1;
 				canMoveLeftIndex = -1;
@@ -385,10 +385,10 @@ public class PegMain : MonoBehaviour
 				if(canMoveLeftIndex != -1){
 					playArray[canMoveLeftIndex] = VACANT;
 				}
-				int inhibitIndex = (col + 2) + row * 7;
-				int vacanIndex = (col + 1) + row * 7;
-				playArray[inhibitIndex] = VACANT;
-				playArray[vacanIndex] = VACANT;
+				int fromIndex = (col + 2) + row * 7;
+				int jumpedIndex = (col + 1) + row * 7;
+				playArray[fromIndex] = VACANT;
+				playArray[jumpedIndex] = VACANT;
 				playArray[Index] = PIECE;
 				
 				selectIndex = -1;
@@ -410,10 +410,10 @@ public class PegMain : MonoBehaviour
 				if(canMoveLeftIndex != -1){
 					playArray[canMoveLeftIndex] = VACANT;
 				}
-				int inhibitIndex = col + (row - 2) * 7;
-				int vacanIndex = col + (row - 1) * 7;
-				playArray[inhibitIndex] = VACANT;
-				playArray[vacanIndex] = VACANT;
+				int fromIndex = col + (row - 2) * 7;
+				int jumpedIndex = col + (row - 1) * 7;
+				playArray[fromIndex] = VACANT;
+				playArray[jumpedIndex] = VACANT;
 				playArray[Index] = PIECE;
 				selectIndex = -1;
 				canMoveLeftIndex = -1;
@@ -434,10 +434,10 @@ public class PegMain : MonoBehaviour
 				if(canMoveLeftIndex != -1){
 					playArray[canMoveLeftIndex] = VACANT;
 				}
-				int inhibitIndex = col + (row + 2) * 7;
-				int vacanIndex = col + (row + 1) * 7;
-				playArray[inhibitIndex] = VACANT;
-				playArray[vacanIndex] = VACANT;
+				int fromIndex = col + (row + 2) * 7;
+				int jumpedIndex = col + (row + 1) * 7;
+				playArray[fromIndex] = VACANT;
+				playArray[jumpedIndex] = VACANT;
 				playArray[Index] = PIECE;
 				selectIndex = -1;
 				canMoveLeftIndex = -1;
@@ -469,13 +469,13 @@ public class PegMain : MonoBehaviour
 			//game win
 			if(left == 1){
 				// 3 means a win and 4 a loss; the parent gets this number through PegDialog.
-				inp = 3;
+				resultCode = 3;
 				playSnd(true);
 				// Invoke finds leaveGame by its name as a string, so renaming the method stops the
 				// exit without any error. The 2-second delay lets the sound play.
 				Invoke("leaveGame", 2);
 			}else if(canLose){
-				inp = 4;
+				resultCode = 4;
 				playSnd(false);
 				Invoke("leaveGame", 2);
 			}
@@ -483,7 +483,7 @@ public class PegMain : MonoBehaviour
 
 		private void leaveGame(){
 			// Moving to GAME_EXIT stops OnGUI from drawing anything.
-			gameObject.SendMessageUpwards("PegDialog", inp);
+			gameObject.SendMessageUpwards("PegDialog", resultCode);
 			STATE = GAME_EXIT;
 		}
 

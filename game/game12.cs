@@ -1,5 +1,5 @@
 using UnityEngine;
-#pragma warning disable 618,618
+#pragma warning disable 618
 
 /// <summary>
 /// Sliding-car puzzle on a 6x6 grid. act 0 means idle, 1 shows the intro box, 2 means playing, and
@@ -193,47 +193,47 @@ int stageCarsNum;
     else if ( Input.GetMouseButton(0) || (Input.touchCount>0 && Input.touches[0].phase==TouchPhase.Moved) ){
       if ( isPressed && selectId>-1 ){
 
-        Vector2 v2 = touchToGrid();
-        int tmp_x = (int)v2.x;
-        int tmp_y = (int)v2.y;
-        if ( tmp_x>=0 && tmp_x<6 && tmp_y>=0 && tmp_y<6 ){
+        Vector2 grid = touchToGrid();
+        int gridX = (int)grid.x;
+        int gridY = (int)grid.y;
+        if ( gridX>=0 && gridX<6 && gridY>=0 && gridY<6 ){
           // The offset is measured from the last accepted cell, so the car follows the finger one
           // step at a time.
-          int offsetX = Mathf.Clamp(tmp_x - tap_x, -1, 1);
-          int offsetY = Mathf.Clamp(tmp_y - tap_y, -1, 1);
+          int offsetX = Mathf.Clamp(gridX - tap_x, -1, 1);
+          int offsetY = Mathf.Clamp(gridY - tap_y, -1, 1);
           // The move is tried on a copy so a blocked or out-of-board position never reaches
           // stageCars.
           Car mvcar = new Car(stageCars[selectId].id,stageCars[selectId].x,stageCars[selectId].y);
-          bool touchBorder = false;
+          bool inBounds = false;
           switch( mvcar.id ){
             case 0:
             case 1:
               mvcar.x += offsetX;
-              // The car must stay fully inside columns 0 to 5. Despite its name, touchBorder is
-              // true when the move is in range.
+              // The car must stay fully inside columns 0 to 5; inBounds is true when the move is
+              // in range.
               if ( mvcar.x>=0 && mvcar.x+1<6 ){
-                touchBorder = true;
+                inBounds = true;
               }
               break;
             case 2:
               mvcar.x += offsetX;
               if ( mvcar.x>=0 && mvcar.x+2<6 ){
-                touchBorder = true;
+                inBounds = true;
               }
               break;
             case 3:
               mvcar.y += offsetY;
               if ( mvcar.y>=0 && mvcar.y+1<6 ){
-                touchBorder = true;
+                inBounds = true;
               }break;
             case 4:
               mvcar.y += offsetY;
               if ( mvcar.y>=0 && mvcar.y+2<6 ){
-                touchBorder = true;
+                inBounds = true;
               }break;
           }
 
-          if ( touchBorder && pathOK ){
+          if ( inBounds && pathOK ){
 
             // Only the cells at the new position are tested against other cars.
             if ( !CarMoveCheck(mvcar) ){
@@ -393,7 +393,7 @@ int stageCarsNum;
 
   //Super button
   bool SuperButton(int x,int y,Texture2D tex){
-    #pragma warning disable 618,618
+    #pragma warning disable 618
     btnStyle.normal.background = tex;
     return GUI.Button(new Rect(x,y,tex.width*scrFactor.x,tex.height*scrFactor.y) ,string.Empty,btnStyle);
   }
