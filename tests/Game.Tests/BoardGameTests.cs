@@ -40,7 +40,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J20_TreasureViewedMatchedFromTheToolMenuAndBought()
+        public void TreasureViewedMatchedFromTheToolMenuAndBought()
         {
             var s = NewGame();
             Globals.tool_pearl1 = true;
@@ -148,7 +148,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J21_ShipPassphraseInAnAcceptedOrderLetsTheHeroOnBoard()
+        public void ShipPassphraseInAnAcceptedOrderLetsTheHeroOnBoard()
         {
             var s = NewGame();
             Ship(s);
@@ -210,7 +210,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J23_PaperScrapsDraggedHomeGiveTheBelt()
+        public void PaperScrapsDraggedHomeGiveTheBelt()
         {
             var s = NewGame();
             PaperScraps(s);
@@ -260,7 +260,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J24_MapStoneDraggedHomeLocksAndEndsThePuzzle()
+        public void MapStoneDraggedHomeLocksAndEndsThePuzzle()
         {
             var s = NewGame();
             Globals.tool_mapStone = true;
@@ -303,7 +303,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J25_CoralDraggedHomeThenGaoChiusQuizAnsweredRight()
+        public void CoralDraggedHomeThenGaoChiusQuizAnsweredRight()
         {
             var s = NewGame();
             Globals.tool_clay = true;
@@ -372,7 +372,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J27_RightBooksSwitchesAndWordOpenTheDoorsAndReenteringShutsThem()
+        public void RightBooksSwitchesAndWordOpenTheDoorsAndReenteringShutsThem()
         {
             var s = NewGame();
             Globals.info_isAllowOpen = true;

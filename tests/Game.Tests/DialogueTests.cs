@@ -19,7 +19,7 @@ namespace Game.Tests
         static Vector3 Hero { get { return GameObject.Find("theOne").transform.position; } }
 
         [Fact]
-        public void J7_TalkShowsSpeakersAndButtonsAndWhatItSetsIsThereAfterContinue()
+        public void TalkShowsSpeakersAndButtonsAndWhatItSetsIsThereAfterContinue()
         {
             var s = NewGame();
             s.Command("add npc_walk");
@@ -41,7 +41,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J8_ExamineObjectsAndPickUpItems()
+        public void ExamineObjectsAndPickUpItems()
         {
             var s = NewGame();
             s.Command("add obj_mirror localPosition=-2.1,0,2.1");
@@ -70,7 +70,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J9_DoorsMoveTheHeroThroughTheFaderAndHintsShowInTheirZones()
+        public void DoorsMoveTheHeroThroughTheFaderAndHintsShowInTheirZones()
         {
             var s = NewGame();
             s.Command("add door_target exit localPosition=0,0,40");

@@ -8,7 +8,7 @@ namespace Game.Tests
     public class MenuTests : Play
     {
         [Fact]
-        public void J1_StartFindsTheExpansionFileAndOpensTheMenu()
+        public void StartFindsTheExpansionFileAndOpensTheMenu()
         {
             var s = Run();
             Assert.Contains(s.log, l => l.Contains("downloading OK"));
@@ -19,7 +19,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J1_WithoutTheExpansionFileTheLoaderStays()
+        public void WithoutTheExpansionFileTheLoaderStays()
         {
             File.Delete(Obb);
             var s = Run();
@@ -28,7 +28,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J2_MenuButtonsAndOptionsKeptInTheNextRun()
+        public void MenuButtonsAndOptionsKeptInTheNextRun()
         {
             var s = Run();
             Assert.False(Shows(s, "continueMenuBtn"));

@@ -28,7 +28,7 @@ namespace Game.Tests
             "add npc_bet myRoulette=rouletteGame" };
 
         [Fact]
-        public void J12_DiceComeToRestAndTheirFacesSettleTheBet()
+        public void DiceComeToRestAndTheirFacesSettleTheBet()
         {
             var s = NewGame(diceTable);
             Camera heroCam = Camera.main;
@@ -98,7 +98,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J13_RouletteSpinsToRestAndTheBarAngleSettlesTheBet()
+        public void RouletteSpinsToRestAndTheBarAngleSettlesTheBet()
         {
             var s = NewGame(rouletteTable);
             s.Command("touch npc_bet");
@@ -168,7 +168,7 @@ namespace Game.Tests
         static string Home(int i) { return ((i % 7 - 3) * 0.06f).ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + (i < 7 ? "1.1" : "0.9") + ",3"; }
 
         [Fact]
-        public void J18_PorcelainPickedInOrderThenTheJarPutTogether()
+        public void PorcelainPickedInOrderThenTheJarPutTogether()
         {
             var s = NewGame(ChinaShop());
             s.Command("add npc_gaoservant2 localPosition=-2,0,0");
@@ -254,7 +254,7 @@ namespace Game.Tests
         static Vector3[] Placed(string name) { return Engine.Objects.Where(o => o.name == name).Select(o => o.transform.position).ToArray(); }
 
         [Fact]
-        public void J22_ThePepperIsReachedByPushingABoxAside()
+        public void ThePepperIsReachedByPushingABoxAside()
         {
             var s = NewGame(shipHold);
             Globals.game_avatar_lampON = Globals.info_dockPepper = Globals.info_meatNeedPepper = true;
@@ -306,7 +306,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J26_TwentyGoalsInTwentySecondsWinTheBallGame()
+        public void TwentyGoalsInTwentySecondsWinTheBallGame()
         {
             var s = NewGame(SoccerField());
             Globals.info_event011 = 2;
@@ -361,7 +361,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J28_TheDetectorSpinsNearGoldAndGoldPays()
+        public void TheDetectorSpinsNearGoldAndGoldPays()
         {
             var s = NewGame("add tool_detector", "touch tool_detector");
             End(s);

@@ -7,14 +7,14 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // The GUI puzzles: flowers (J14), pegs (J15), sliding cars (J16), poem titles (J17), hidden men (J19).
+    // The GUI puzzles: flowers, pegs, sliding cars, poem titles, hidden men.
     public class PuzzleTests : Play
     {
         static void Drag(Session s, int x1, int y1, int x2, int y2) { s.Command("drag " + x1 + " " + y1 + " " + x2 + " " + y2); }
         static int Count(Session s, string picture) { return s.Gui.Count(c => c.background == picture); }
         static string Said(Session s) { return string.Join("|", s.Gui.Where(c => c.kind == "label").Select(c => c.text)); }
 
-        // ---- J14 flowers: a 600x480 board, 4x5 cells of 114x113 inside its 14 px border ----------------
+        // ---- flowers: a 600x480 board, 4x5 cells of 114x113 inside its 14 px border ----------------
 
         static void Flower(Session s, int cell)
         {
@@ -57,7 +57,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_FlowerPuzzle_SolvedLayoutOpensTheGarden()
+        public void FlowerPuzzle_SolvedLayoutOpensTheGarden()
         {
             var s = Garden();
             Assert.Equal(3, Globals.game_garden);
@@ -118,7 +118,7 @@ namespace Game.Tests
             Assert.Equal(3, Globals.game_garden);
         }
 
-        // ---- J15 pegs: a 560x480 board, 7x7 cells of 60x54 from (294,198) ------------------------------
+        // ---- pegs: a 560x480 board, 7x7 cells of 60x54 from (294,198) ------------------------------
 
         static int Pegs(Session s) { return Count(s, "chessView") + Count(s, "chessSelectView"); }
         static void Jump(Session s, int r, int c, int r2, int c2) { Drag(s, 324 + 60 * c, 225 + 54 * r, 324 + 60 * c2, 225 + 54 * r2); }
@@ -133,7 +133,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_PegSolitaire_OnePegLeftWinsThePassage()
+        public void PegSolitaire_OnePegLeftWinsThePassage()
         {
             var s = Pegs();
             Assert.Equal(6, Pegs(s));
@@ -191,7 +191,7 @@ namespace Game.Tests
             Assert.Equal(16, Pegs(s));
         }
 
-        // ---- J16 cars: a 600x600 board at (212,84), cells of 100; pictures drawn 20 px in ---------------
+        // ---- cars: a 600x600 board at (212,84), cells of 100; pictures drawn 20 px in ---------------
 
         static int[][] Cars(Session s)
         {
@@ -241,7 +241,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J16_SlidingCars_CarZeroAtTheExitUnlocksTheStairs()
+        public void SlidingCars_CarZeroAtTheExitUnlocksTheStairs()
         {
             var s = Cars();
             foreach (int[] m in Solve(Cars(s))) Slide(s, m[0], m[1], m[2], m[3]);
@@ -273,7 +273,7 @@ namespace Game.Tests
             Assert.False(Globals.noSave || Globals.freezeTheOne);
         }
 
-        // ---- J17 poem titles --------------------------------------------------------------------------
+        // ---- poem titles --------------------------------------------------------------------------
 
         static readonly int[] answers = { 1, 0, 1, 0, 0, 1 };
 
@@ -285,7 +285,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J17_PoemTitles_RightTitleMatchesTheSet()
+        public void PoemTitles_RightTitleMatchesTheSet()
         {
             var s = NewGame();
             s.Command("add game_poem poems nameTag=title poem=2");
@@ -317,7 +317,7 @@ namespace Game.Tests
             Assert.Equal(1, Globals.game_bookMatch);
         }
 
-        // ---- J19 hidden men ---------------------------------------------------------------------------
+        // ---- hidden men ---------------------------------------------------------------------------
 
         static GUI.Control Man(Session s, int i) { return s.Gui.FirstOrDefault(c => c.kind == "button" && c.background == "men" + i); }
 
@@ -343,7 +343,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J19_HiddenMen_AllEightFoundGivesTheMap()
+        public void HiddenMen_AllEightFoundGivesTheMap()
         {
             var s = Men();
             Assert.Equal(3, Globals.game_compare);

@@ -12,7 +12,7 @@ namespace Game.Tests
         static string LastSound(Session s) { return s.log.Last(l => l.StartsWith("[sound] ") && !l.StartsWith("[sound] stop")); }
 
         [Fact]
-        public void J29_CamerasFollowTheHeroMusicZonesSwitchAndTheWebcamShows()
+        public void CamerasFollowTheHeroMusicZonesSwitchAndTheWebcamShows()
         {
             var s = NewGame("add SmoothFollow followCam target=theOne", "add SmoothLookAt lookCam target=theOne localPosition=5,3,0",
                 "add regionSensor musicZone snd=playBGM9 localPosition=0,0,10 size=4,4,4", "add webcam view myRender=screen localPosition=3,0,-3");

@@ -9,7 +9,7 @@ namespace Game.Tests
         const string failed = "購買失敗，請確認您的網路連線正常，稍候再試。";
 
         [Fact]
-        public void J11_StoreAsksBillingWhichAnswersUnpaid()
+        public void StoreAsksBillingWhichAnswersUnpaid()
         {
             var s = Run();
             s.Command("tap " + Control(s, "buyMenuOnBtn"));

@@ -19,7 +19,7 @@ namespace Game.Tests
         static string[] Strip(Session s) { return s.Gui.Where(c => c.kind == "button" && c.background?.StartsWith("toolIcon") == true).Select(c => c.background).ToArray(); }
 
         [Fact]
-        public void J6_HudAndToolMenu_PickedUpDressIsReadAndWorn()
+        public void HudAndToolMenu_PickedUpDressIsReadAndWorn()
         {
             var s = NewGame();
             Assert.True(Shows(s, "" + Globals.money));

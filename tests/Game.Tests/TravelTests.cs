@@ -6,14 +6,14 @@ using Xunit;
 
 namespace Game.Tests
 {
-    // Save and continue, scene travel, walking and looking, day and night (J3, J4, J5, J10).
+    // Save and continue, scene travel, walking and looking, day and night.
     public class TravelTests : Play
     {
         static Transform Hero { get { return GameObject.Find("theOne").transform; } }
         static float Pitch { get { return GameObject.Find("cameraPivot").transform.eulerAngles.x; } }
 
         [Fact]
-        public void J3_AutosaveThenContinueInTheNextRunBringsBackTheGame()
+        public void AutosaveThenContinueInTheNextRunBringsBackTheGame()
         {
             var s = NewGame();
             s.Command("stick 0 1 1");
@@ -34,7 +34,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J3_TheBackButtonSavesBeforeTheFirstAutosave()
+        public void TheBackButtonSavesBeforeTheFirstAutosave()
         {
             var s = NewGame();
             s.Command("stick 0 1 1");
@@ -47,7 +47,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J4_LeadScenesLoadTheirPlaySceneAndTheEndSceneLeadsToTheMenu()
+        public void LeadScenesLoadTheirPlaySceneAndTheEndSceneLeadsToTheMenu()
         {
             var s = NewGame();
             Assert.Equal(new[] { "[scene] load 2", "[movie] TimeTunnel.mp4", "[scene] load 3 additive" },
@@ -92,7 +92,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J5_TheStickWalksTheTiltTurnsAndPitchesWithinTheClampAndTheHeroPushesABox()
+        public void TheStickWalksTheTiltTurnsAndPitchesWithinTheClampAndTheHeroPushesABox()
         {
             var s = NewGame();
             s.Command("stick 0 1 1");
@@ -140,7 +140,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J10_SkySunLanternAndWorkingHoursFollowTheSundialsHour()
+        public void SkySunLanternAndWorkingHoursFollowTheSundialsHour()
         {
             var s = NewGame();
             s.Command("add RealtimeSunlight sun2 light=1 myLight=sun2 sunLocation=12 sunIntensity=12 ambientLightClr=12 dayWater=dayWater nightWater=nightWater");
