@@ -610,19 +610,19 @@ public class menuTool : MonoBehaviour
 			Globals.DBG("show item error:" + selectedTool);
 			
 			//绘制数量信息，腰带x皮帶，件
-			int num = 0;
+			int heldCount = 0;
 			// Only these four tools have a count. A count of 0 hides the label.
 			if(selectedTool==10)
-				num = Globals.tool_shirts;
+				heldCount = Globals.tool_shirts;
 			else if(selectedTool==11)
-				num = Globals.tool_pants;
+				heldCount = Globals.tool_pants;
 			else if(selectedTool==21)
-				num = Globals.tool_painting;
+				heldCount = Globals.tool_painting;
 			else if(selectedTool==30)
-				num = Globals.tool_redflower;
+				heldCount = Globals.tool_redflower;
 			
-			if(num>0)
-				GUI.Label(new Rect((windowRect.width - 720 *scrFactor.x)/2, 390 *scrFactor.y,195 *scrFactor.x,50 *scrFactor.y),"共" + num + "件",Globals.mySkin.label);
+			if(heldCount>0)
+				GUI.Label(new Rect((windowRect.width - 720 *scrFactor.x)/2, 390 *scrFactor.y,195 *scrFactor.x,50 *scrFactor.y),"共" + heldCount + "件",Globals.mySkin.label);
 			
 			//说明项
 			mySkin.box.normal.background = null;
